@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace Updater
+{
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : Application
+    {
+        private void StartupHandler(object sender, StartupEventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using AlreTra.Models.DB;
+using AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algorithm;
+
+namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow
+{
+    /// <summary>
+    /// Output of a counterflow selection without moisture transfer. Either season is null when
+    /// absent from the input.
+    /// </summary>
+    public class ResultsCounterflowNonEnthalpy
+    {
+        public heat_exchangers_counterflow Technical { get; set; }
+
+        public NonEnthalpyCalculations Summer { get; set; }
+
+        public NonEnthalpyCalculations Winter { get; set; }
+    }
+}
