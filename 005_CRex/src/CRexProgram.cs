@@ -11,7 +11,7 @@ namespace CRex
         /// <summary>
         /// Executable's folder, unescaped so spaces appear literally.
         /// </summary>
-        internal static string CurrentPath = Uri.UnescapeDataString(new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)).AbsolutePath);
+        internal static string CurrentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
         /// <summary>
         /// Makes the main thread a single-threaded COM apartment before the component is created.
