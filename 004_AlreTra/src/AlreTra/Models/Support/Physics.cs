@@ -9,7 +9,7 @@ namespace AlreTra.Models.Support
         /// <summary>
         /// Pressure in Pa; divided by 1000 below to use kPa with the saturation pressure.
         /// </summary>
-        private static double AirPressure { get; } = 101235; // vb.net == p, watcom.c == pa
+        private static double AirPressure { get; } = 101325; // vb.net == p, watcom.c == pa
         private static double AirDensity { get; } = 1.225; // kg/m3; // vb.net == afw, watcom.c == 1.225
 
         /// <summary>
@@ -64,11 +64,13 @@ namespace AlreTra.Models.Support
             return airflow * AirDensity;
         }
         /// <summary>
-        /// Bisects between the control temperature and -49 for the temperature whose saturated
+        /// Returns the control temperature when the enthalpy is at or above saturation. Otherwise it
+        /// bisects between the control temperature and -49 for the temperature whose saturated
         /// enthalpy matches within 0.05 kJ/kg.
         /// </summary>
         public static double CalculateWetBulbTemperature(double controlEnthalpy, double controlTemperature)
         {
+            if (controlEnthalpy >= CalculateEnthalpyByRH(100, controlTemperature)) return controlTemperature;
             double uou = controlTemperature;
             // Kept just above -50 so the saturation pressure call stays inside its valid range.
             double ucu = -49;

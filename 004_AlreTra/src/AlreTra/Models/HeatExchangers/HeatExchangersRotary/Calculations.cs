@@ -173,8 +173,8 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
             CalculateEfficiencyDry();
             // Mass flow per kg of dry air; absolute humidity is in g/kg, hence the division by
             // 1000. Example: 1200 kg/h at 10 g/kg gives 1200 / 1.01 ≈ 1188 kg/h.
-            InputMassflowOfDryAir = new HC(MassFlow.C / (InputAbsoluteHumidity.C / 1000d + 1d),
-                    MassFlow.H / (InputAbsoluteHumidity.H / 1000d + 1d));
+            InputMassflowOfDryAir = new HC(MassFlow.H / (InputAbsoluteHumidity.H / 1000d + 1d),
+                    MassFlow.C / (InputAbsoluteHumidity.C / 1000d + 1d));
             // Must run after CalculateEfficiencyDry, which sets InputAbsoluteHumidity.
             IsCondensation = IsProcessWithCondensation();
             if (IsCondensation)
@@ -529,9 +529,9 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
             this.FirstCriticalPointRelativeHumidity = Support.Physics.CalculateAbsoluteHumidity(100, InputTemperature.H) /
                 Support.Physics.CalculateAbsoluteHumidity(100, InputTemperature.C) * 100;
 
-            // Condensation is assumed when the C inlet holds more water than the H stream could
-            // hold saturated at its inlet temperature.
-            if (InputAbsoluteHumidity.C > t)
+            // Condensation is assumed in winter when the C inlet holds more water than the H stream
+            // could hold saturated at its inlet temperature.
+            if (Season == "winter" && InputAbsoluteHumidity.C > t)
             {
                 result = true;
             }
@@ -561,10 +561,10 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
             if (Season == "winter")
             {
                 fieldsToShow["os_temperature_after_heat_exchange"] = OutputTemperature.H;
-                fieldsToShow["os_absolute_humidity"] = InputAbsoluteHumidity.H;
+                fieldsToShow["os_absolute_humidity"] = OutputAbsoluteHumidity.H;
                 fieldsToShow["os_relative_humidity_after_heat_exchange"] = OutputRelativeHumidity.H;
                 fieldsToShow["oe_temperature_after_heat_exchange"] = OutputTemperature.C;
-                fieldsToShow["oe_absolute_humidity"] = InputAbsoluteHumidity.C;
+                fieldsToShow["oe_absolute_humidity"] = OutputAbsoluteHumidity.C;
                 fieldsToShow["oe_relative_humidity_after_heat_exchange"] = OutputRelativeHumidity.C;
 
                 fieldsToShow["ds_exchange_efficiency_dry"] = TemperatureEfficiencyDry.H;
@@ -582,10 +582,10 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
             else
             {
                 fieldsToShow["os_temperature_after_heat_exchange"] = OutputTemperature.C;
-                fieldsToShow["os_absolute_humidity"] = InputAbsoluteHumidity.C;
+                fieldsToShow["os_absolute_humidity"] = OutputAbsoluteHumidity.C;
                 fieldsToShow["os_relative_humidity_after_heat_exchange"] = OutputRelativeHumidity.C;
                 fieldsToShow["oe_temperature_after_heat_exchange"] = OutputTemperature.H;
-                fieldsToShow["oe_absolute_humidity"] = InputAbsoluteHumidity.H;
+                fieldsToShow["oe_absolute_humidity"] = OutputAbsoluteHumidity.H;
                 fieldsToShow["oe_relative_humidity_after_heat_exchange"] = OutputRelativeHumidity.H;
 
                 fieldsToShow["ds_exchange_efficiency_dry"] = TemperatureEfficiencyDry.C;
