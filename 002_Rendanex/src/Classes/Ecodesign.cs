@@ -125,7 +125,7 @@ namespace Rendanex.Classes
             WriteText("SecClass", temp);
             
             WriteText("EcoTypology", ProjectDetailsView.dataContext.ReportData.Typology == Typology.Bidirectional ? dictNew["EcoBidirectional"].ToString() : dictNew["EcoUnidirectional"].ToString());
-            WriteText("EcoDriveType", ProjectDetailsView.dataContext.ReportData.DriveType == DriveType.Multispeed ? dictNew["EcoMultispeedDrive"].ToString() : dictNew["EcoVariablespeedDrive"].ToString());
+            WriteText("EcoDriveType", ProjectDetailsView.dataContext.ReportData.DriveType == AKompakt.Enums.DriveType.Multispeed ? dictNew["EcoMultispeedDrive"].ToString() : dictNew["EcoVariablespeedDrive"].ToString());
 
             // Any HRS type not listed here leaves the value text empty.
             string tempS="";

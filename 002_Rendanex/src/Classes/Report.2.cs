@@ -1254,14 +1254,14 @@ namespace Rendanex.Classes
                 AhuListView.dataContext.AhuPlotModel.Series[1].Title = (String)System.Windows.Application.Current.Resources["repExhaust"];
                 AhuListView.dataContext.AhuPlotModel.InvalidatePlot(true);
             }
+            else
+                XamlExporter.Export(AhuListView.dataContext.AhuPlotModel, "tmpchart.xaml", 600, 255);
 
             InlineUIContainer ic = new InlineUIContainer();
             Canvas myCanvas = new Canvas();
 
-            // The chart canvas is read back from "tmpchart.xaml" in the working directory. That
-            // file must already exist from this run or an earlier one, otherwise FileMode.Open
-            // throws. Nothing in this method writes it when the status is not 4 and the report
-            // language matches index 2.
+            // The chart canvas is read back from "tmpchart.xaml" in the working directory, as
+            // one of the exports above has just written it.
             using (System.IO.FileStream myStream = new System.IO.FileStream("tmpchart.xaml", System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 myCanvas = (Canvas)System.Windows.Markup.XamlReader.Load(myStream);

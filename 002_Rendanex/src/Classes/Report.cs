@@ -1,8 +1,4 @@
 using AKompakt;
-using Rendanex.Classes.Tags;
-using Rendanex.DataModel;
-using Rendanex.Human_machine_interfase;
-using Rendanex.Interface;
 using Microsoft.Win32;
 using OxyPlot;
 using OxyPlot.Axes;
@@ -191,7 +187,7 @@ namespace Rendanex.Classes
         {
             table.RowGroups[0].Rows.Add(new TableRow());
             TableRow currentRow = table.RowGroups[0].Rows[table.RowGroups[0].Rows.Count - 1];
-            if (blackUnderLine) { currentRow.FontWeight = FontWeights.DemiBold; }
+            if (blackUnderLine) { currentRow.FontWeight = System.Windows.FontWeights.DemiBold; }
             AddNewCell(currentRow, text1, 0, blackUnderLine, false, true);
             AddNewCell(currentRow, text2, 1, blackUnderLine, false, true);
             AddNewCell(currentRow, text3, 2, blackUnderLine, false, true);
@@ -230,7 +226,7 @@ namespace Rendanex.Classes
             {
                 if (bigFont)
                 {
-                    currentRow.FontWeight = FontWeights.DemiBold;
+                    currentRow.FontWeight = System.Windows.FontWeights.DemiBold;
                     currentRow.Cells[0].FontSize = 15;
                 }
                 if (table.Columns.Count == 2) { currentRow.Cells[0].ColumnSpan = 2; }
@@ -249,7 +245,7 @@ namespace Rendanex.Classes
         {
             table.RowGroups[0].Rows.Add(new TableRow());
             TableRow currentRow = table.RowGroups[0].Rows[table.RowGroups[0].Rows.Count - 1];
-            currentRow.FontWeight = FontWeights.DemiBold;
+            currentRow.FontWeight = System.Windows.FontWeights.DemiBold;
             AddNewCell(currentRow, text1, 0, true, false, true);
             // Lets the bold heading span six columns of the six-column layout.
             currentRow.Cells[0].ColumnSpan = 6;

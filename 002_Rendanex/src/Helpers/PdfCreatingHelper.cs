@@ -102,7 +102,6 @@ namespace Rendanex.Helpers
 
 				securitySettings.OwnerPassword = "owner";
 
-				securitySettings.PermitAccessibilityExtractContent = false;
 				securitySettings.PermitAnnotations = false;
 				securitySettings.PermitAssembleDocument = false;
 				securitySettings.PermitExtractContent = true;

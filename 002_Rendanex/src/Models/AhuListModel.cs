@@ -252,6 +252,7 @@ namespace Rendanex.Models
 			}
 
 			AhuListView.dataContext.GoodAhus = goodAhus;
+			AhuListView.dataContext.GoodAhusSmallList = goodAhus;
 
 			// Keeps the current selection if it is still listed, otherwise takes the first unit or
 			// null when the list is empty.

@@ -398,7 +398,7 @@ namespace Rendanex.ViewModels
                     case 0:
                     case 1:
                         // Requires both the settings flag and the RHP unit type.
-                        AzEnabled = Settings.Default.slaptas && TypeSelectionView.dataContext.AhuTypeValueRhp ? true : false;
+                        AzEnabled = Properties.Settings.Default.slaptas && TypeSelectionView.dataContext.AhuTypeValueRhp ? true : false;
                         AzmEnabled = false;
                         // Options 2 and 3 are not available for waves 0 and 1, so they fall back
                         // to 0.
@@ -410,12 +410,12 @@ namespace Rendanex.ViewModels
 
                     case 2:
                         AzEnabled = true;
-                        AzmEnabled = Settings.Default.slaptas && TypeSelectionView.dataContext.AhuTypeValueRego ? true : false;
+                        AzmEnabled = Properties.Settings.Default.slaptas && TypeSelectionView.dataContext.AhuTypeValueRego ? true : false;
 
                         break;
 
                     case 3:
-                        AzEnabled = Settings.Default.slaptas && TypeSelectionView.dataContext.AhuTypeValueRego ? true : false;
+                        AzEnabled = Properties.Settings.Default.slaptas && TypeSelectionView.dataContext.AhuTypeValueRego ? true : false;
                         break;
 
                     default:

@@ -67,6 +67,8 @@ namespace Rendanex.ViewModels
         private void SetUpModel()
         {
             // The following lines set properties of the models' legends.
+            this.AeroModel.Legends.Add(new Legend());
+            this.MeteoModel.Legends.Add(new Legend());
             this.AeroModel.Legends[0].LegendOrientation = LegendOrientation.Vertical;
             this.AeroModel.Legends[0].LegendPlacement = LegendPlacement.Inside;
             this.AeroModel.Legends[0].LegendPosition = LegendPosition.LeftBottom;

@@ -114,8 +114,8 @@ namespace Rendanex.ViewModels
                 _workedOut = value;
                 // Every edit writes and saves the user setting immediately, so the name entered
                 // here comes back on the next start through the constructor.
-                Settings.Default.WorkedOut = WorkedOut;
-                Settings.Default.Save();
+                Properties.Settings.Default.WorkedOut = WorkedOut;
+                Properties.Settings.Default.Save();
                 OnPropertyChanged("WorkedOut");
             }
         }
@@ -192,7 +192,7 @@ namespace Rendanex.ViewModels
         {
             // Assigning through the property also saves the setting back, which is harmless since
             // it is the same value.
-            WorkedOut = Settings.Default.WorkedOut;
+            WorkedOut = Properties.Settings.Default.WorkedOut;
             LanguageList = LanguageCollection.GetLanguageCollection();
         }
 

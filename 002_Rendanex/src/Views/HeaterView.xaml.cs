@@ -38,7 +38,7 @@ namespace Rendanex.Views
 
         private void UserControl_Initialized(object sender, EventArgs e)
         {
-            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Settings.Default.ConfigIniFileName);
+            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Properties.Settings.Default.ConfigIniFileName);
             if (File.Exists(iniPath))
             {
                 IniFile iniFile = new IniFile(iniPath);
@@ -117,7 +117,7 @@ namespace Rendanex.Views
         /// </summary>
         private async void Forward_Click(object sender, RoutedEventArgs e)
         {
-            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Settings.Default.ConfigIniFileName);
+            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Properties.Settings.Default.ConfigIniFileName);
             IniFile iniFile = new IniFile(iniPath);
             iniFile.IniWriteValue(COOLER_HEATER, "WinterWaterInTemperature", dataContext.WinterWaterInTemperature.ToString());
             iniFile.IniWriteValue(COOLER_HEATER, "WinterWaterOutTemperature", dataContext.WinterWaterOutTemperature.ToString());

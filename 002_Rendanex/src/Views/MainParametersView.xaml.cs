@@ -57,7 +57,7 @@ namespace Rendanex.Views
                 return;
             }
 
-            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Settings.Default.ConfigIniFileName);
+            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Properties.Settings.Default.ConfigIniFileName);
             if (File.Exists(iniPath))
             {
                 IniFile iniFile = new IniFile(iniPath);
@@ -81,11 +81,11 @@ namespace Rendanex.Views
                 dataContext.WinterRoomTemp = iniFile.IniReadValueDouble(CLIMATE, "WinterRoomTemp");
                 dataContext.WinterRoomRH = iniFile.IniReadValueDouble(CLIMATE, "WinterRoomRH");
 
-                Settings.Default.Specification = iniFile.IniReadValueBool("Settings", "Specification");
+                Properties.Settings.Default.Specification = iniFile.IniReadValueBool("Settings", "Specification");
                 // An empty Region in the file keeps the current setting rather than clearing it.
                 if (iniFile.IniReadValueString("Settings", "Region") != "")
                 {
-                    Settings.Default.Region = iniFile.IniReadValueString("Settings", "Region");
+                    Properties.Settings.Default.Region = iniFile.IniReadValueString("Settings", "Region");
                 }
             }
             else
@@ -131,7 +131,7 @@ namespace Rendanex.Views
                 return;
             }
 
-            ResourceDictionary resources = new ResourceDictionary() { Source = new Uri("pack://application:,,,/AKompakt;component/Resources/Languages/" + Settings.Default.Language + ".xaml") };
+            ResourceDictionary resources = new ResourceDictionary() { Source = new Uri("pack://application:,,,/AKompakt;component/Resources/Languages/" + Properties.Settings.Default.Language + ".xaml") };
 
             string soundAbsorber = resources["AccessoriesSoundAbsorbers"].ToString() + " ";
             string supply = resources["MainSupplyAirVolume"].ToString() + " ";
@@ -261,7 +261,7 @@ namespace Rendanex.Views
                 return;
             }
 
-            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Settings.Default.ConfigIniFileName);
+            string iniPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), Properties.Settings.Default.ConfigIniFileName);
             IniFile iniFile = new IniFile(iniPath);
             iniFile.IniWriteValue(AERODYNAMIC, "SummerIsUsed", dataContext.SummerIsUsed.ToString());
             iniFile.IniWriteValue(AERODYNAMIC, "SummerSupplyFlow", dataContext.SummerSupplyFlow.ToString());
@@ -283,9 +283,9 @@ namespace Rendanex.Views
 
             // An empty region is not written, matching the read side, which ignores an empty
             // value.
-            if (Settings.Default.Region != "")
+            if (Properties.Settings.Default.Region != "")
             {
-                iniFile.IniWriteValue("Settings", "Region", Settings.Default.Region);
+                iniFile.IniWriteValue("Settings", "Region", Properties.Settings.Default.Region);
             }
 
             // Seeds the cooler's supply temperature from the summer room temperature only while no

@@ -89,7 +89,7 @@ namespace Rendanex.Views
                 {
                     // Runs on the UI thread through the captured dispatcher, with the busy flag
                     // cleared only after it finishes.
-                    new Ecodesign(false, false);
+                    new Ecodesign(false, false, "");
                     dataContext.IsSearching = false;
                 }));
             });
@@ -194,7 +194,7 @@ namespace Rendanex.Views
             {
                 m_dispatcher.Invoke(new Action(() =>
                 {
-                    new EcodesignNRVU(false, false);
+                    new EcodesignNRVU(false, false, "");
                     dataContext.IsSearching = false;
                 }));
             });

@@ -1,0 +1,13 @@
+using System.IO;
+using System.Text;
+
+namespace Rendanex.Classes
+{
+    /// <summary>
+    /// A StringWriter that reports UTF-8, so an XmlWriter over it declares encoding="utf-8".
+    /// </summary>
+    public class Utf8StringWriter : StringWriter
+    {
+        public override Encoding Encoding => Encoding.UTF8;
+    }
+}
