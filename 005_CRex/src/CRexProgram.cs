@@ -9,7 +9,7 @@ namespace CRex
     internal class CRexProgram
     {
         /// <summary>
-        /// Executable's folder, unescaped so spaces appear literally.
+        /// Folder of the executing assembly, from its Location path.
         /// </summary>
         internal static string CurrentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 

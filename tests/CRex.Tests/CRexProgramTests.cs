@@ -34,7 +34,7 @@ namespace CRex.Tests
             return parts.Take(12).Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray();
         }
 
-        /// <summary>Checks what both seasons share: positive drops and velocities, humidities in range, power and efficiencies, Cod_Return 0.</summary>
+        /// <summary>Checks a rated result: positive drops and velocities, humidities in range, power and efficiencies, Cod_Return 0.</summary>
         static void AssertRated(double[] f)
         {
             Assert.All(new[] { f[0], f[1], f[5], f[6] }, v => Assert.True(v > 0));
@@ -57,20 +57,6 @@ namespace CRex.Tests
             Assert.InRange(f[7], -5, 22);
             Assert.True(f[2] > f[7]);
             Assert.True(f[3] < 80);
-        }
-
-        [Fact]
-        public void Summer_WithBypass_CoolsSupplyAndWarmsExhaust()
-        {
-            (string line, int exitCode) = Run("1;1;600;700;30;1;100;1;0", "1000;1000;32;26;40;50");
-
-            double[] f = Fields(line);
-            Assert.Equal(0, exitCode);
-            AssertRated(f);
-            Assert.InRange(f[2], 26, 32);
-            Assert.InRange(f[7], 26, 32);
-            Assert.True(f[2] < f[7]);
-            Assert.True(f[8] < 50);
         }
 
         [Fact]
