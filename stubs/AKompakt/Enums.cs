@@ -11,8 +11,11 @@ namespace AKompakt.Enums
 		[Description("Central demand control")] VSall_SPA,
 	}
 
-	/// <summary>0 is no duct cooler: Rendanex compares an int holding 0 with None.</summary>
-	public enum AhuDuctCooler { None = 0, Cooler = 1, CO2 = 2, Water = 3, RefrigerantBase = 4 }
+	/// <summary>
+	/// 0 is no duct cooler: Rendanex compares an int holding 0 with None. Water is the water cooler and RefrigerantBase
+	/// the refrigerant (DX) one, under the names the accessories list uses.
+	/// </summary>
+	public enum AhuDuctCooler { None = 0, Cooler = 1, CO2 = 2, Water = Cooler, RefrigerantBase = CO2 }
 
 	public enum AhuFluidType { Water }
 
@@ -28,13 +31,17 @@ namespace AKompakt.Enums
 
 	public enum AhuMotor { ECmotor, ACmotor, PMmotor }
 
-	/// <summary>Project files store 1 to 5 as rotary, recuperator, supply, counterflow and RHP.</summary>
+	/// <summary>
+	/// Project files store 1 to 5 as rotary, recuperator, supply, counterflow and RHP. The names that stand for one kind
+	/// of unit share its value, so each caller's test holds for the selected unit.
+	/// </summary>
 	public enum AhuType
 	{
 		Rotary = 1, Recuperator, Supply, Counterflow, RHP,
 		Runaround, Cooler, Co2Cooler, DuctChangeover,
-		Rotor, PlateRecuperator, ContraflowRecuperator, Free, NoneHeatRecovery, RotorHeatPump,
-		Plate, Cross, Unit, AST,
+		Rotor = Rotary, PlateRecuperator = Recuperator, Plate = Recuperator, ContraflowRecuperator = Counterflow,
+		NoneHeatRecovery = Supply, Unit = Supply, RotorHeatPump = RHP,
+		Free = 10, Cross, AST,
 	}
 
 	/// <summary>Stored as numbers in project files and passed to the calculation.</summary>
@@ -71,7 +78,8 @@ namespace AKompakt.Enums
 	{
 		[Description("Unidirectional")] Unidirectional,
 		[Description("Bidirectional")] Bidirectional,
-		[Description("Recuperative")] Recuperative,
+		/// <summary>The name the EPREL export tests for a bidirectional unit.</summary>
+		[Description("Bidirectional")] Recuperative = Bidirectional,
 	}
 
 	/// <summary>The type of KompaktSpecificData.KompHrsType.</summary>

@@ -103,6 +103,7 @@ namespace AKompakt
 		/// <summary>
 		/// Calculates unit ahuId at the last search's duty (at its nominal flow and 200 Pa without a search) and returns the
 		/// JSON array of four JSON strings: select data, calculation data, report data and the unit as the search gives it.
+		/// An unknown ahuId gives select data with ErrorCode 1.
 		/// </summary>
 		/// <param name="winterPreheaterTemp">not needed here, nor are the other parameters the body does not name</param>
 		public string FullCalculate(double winterOutdoorTemp, double winterOutdoorRh, double winterRoomTemp, double winterRoomRh,
@@ -130,7 +131,7 @@ namespace AKompakt
 			ahu.AhuCalculate(
 				new TempHumidData(winterOutdoorTemp, winterOutdoorRh, winterRoomTemp, winterRoomRh, winterPreheaterTemp, winterPreheaterRh,
 					winterPreheaterIsUsed, ductChangeover, winterWaterInTemperature, winterWaterOutTemperature, winterSetPointTemperature,
-					summerWaterInTemperature, summerWaterOutTemperature, summerSetPointTemperature, coolerAirOutParameterValueWinter,
+					summerWaterInTemperature, summerWaterOutTemperature, summerSetPointTemperature, winterSetPointTemperature,
 					winterCondensationTemperature, winterSubCooling, 0, glycolRatioWinter, glycolRatioSummer, ductAirCoolerInletTemp,
 					ductAirCoolerInletRh, soundAbsorberSupplyInlet, soundAbsorberSupplyOutlet, soundAbsorberExhaustInlet, soundAbsorberExhaustOutlet,
 					fluidType, oldController, 0, 0, coolerAirOutParameterTypeWinter, frostLimit, fluidTypeCoolerOrRefrigerant, valveType),
@@ -141,7 +142,7 @@ namespace AKompakt
 					ductAirCoolerInletRh, soundAbsorberSupplyInlet, soundAbsorberSupplyOutlet, soundAbsorberExhaustInlet, soundAbsorberExhaustOutlet,
 					fluidType, oldController, 0, 0, coolerAirOutParameterType, frostLimit, fluidTypeCoolerOrRefrigerant, valveType));
 			Silencers(ahu.CalculationUnitData, soundAbsorberSupplyInlet, soundAbsorberSupplyOutlet, soundAbsorberExhaustInlet, soundAbsorberExhaustOutlet);
-			var (name, data) = Entry(ahu, ahuId, Math.Max(w.SupplyFlow, w.ExhaustFlow), 0);
+			var (name, data) = Entry(ahu, ahu.Id, Math.Max(w.SupplyFlow, w.ExhaustFlow), 0);
 			return JsonConvert.SerializeObject(new[]
 			{
 				JsonConvert.SerializeObject(ahu.SelectUnitData),

@@ -3,7 +3,10 @@ using AKompakt.Enums;
 
 namespace AKompakt.Structures
 {
-	/// <summary>Flows m³/h, pressures Pa, temperatures °C, humidities %, powers kW, velocities m/s.</summary>
+	/// <summary>
+	/// Flows m³/h, pressures Pa, temperatures °C, humidities %, velocities m/s; fan powers W, other powers kW, water
+	/// flows dm³/h, water pressure drops kPa.
+	/// </summary>
 	public class CalculationUnitData
 	{
 		/// <summary>0 when every part was calculated.</summary>
@@ -33,11 +36,15 @@ namespace AKompakt.Structures
 		public TempHumidData SummerTempHumidData { get; set; }
 	}
 
-	/// <summary>Fans, filters, silencers and sound; sound levels are eight octave bands, 63 Hz to 8 kHz, in dB.</summary>
+	/// <summary>
+	/// Fans, filters, silencers and sound; sound levels are eight octave bands, 63 Hz to 8 kHz, in dB, then their
+	/// A-weighted total in dB(A).
+	/// </summary>
 	public class Vd
 	{
 		public double SupplyFanStaticPress { get; set; }
 		public double ExhaustFanStaticPress { get; set; }
+		/// <summary>W</summary>
 		public double SupplyFanUsablePower { get; set; }
 		public double ExhaustFanUsablePower { get; set; }
 		public double SupplyElectricPowerToMotorPM { get; set; }
@@ -54,6 +61,7 @@ namespace AKompakt.Structures
 		public double SupplyFanStaticEfficiency { get; set; }
 		public double FilterPdSupply { get; set; }
 		public double FilterPdExhaust { get; set; }
+		/// <summary>W, both fans</summary>
 		public double InputPower { get; set; }
 		public double MaxCurrent { get; set; }
 		public string NominalVoltage { get; set; }
@@ -144,7 +152,7 @@ namespace AKompakt.Structures
 		public double OutletTemperature { get; set; }
 		public double OutletRelHumidity { get; set; }
 		public double UsablePower { get; set; }
-		/// <summary>m³/h</summary>
+		/// <summary>dm³/h; kg/s of refrigerant in a refrigerant duct cooler</summary>
 		public double WaterFlowRate { get; set; }
 	}
 
@@ -180,10 +188,11 @@ namespace AKompakt.Structures
 		public double SensibleCapacity { get; set; }
 		public double LatentCapacity { get; set; }
 		public double Condensation { get; set; }
-		/// <summary>kg/h</summary>
+		/// <summary>kg/s</summary>
 		public double RefrigerantFlowRate { get; set; }
 	}
 
+	/// <summary>Water connections in inches; a refrigerant coil's outlet in mm.</summary>
 	public class CoilData
 	{
 		public string ProductCode { get; set; }

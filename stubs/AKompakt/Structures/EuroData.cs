@@ -15,14 +15,16 @@ namespace AKompakt.Structures
 		/// <summary>%</summary>
 		public double MaxExternalLeakage { get; set; }
 		public double MaxInternalLeakage { get; set; }
-		/// <summary>W/(m³/s)</summary>
+		/// <summary>kW/(m³/s)</summary>
 		public double SFPv { get; set; }
+		/// <summary>W·h/m³</summary>
 		public double SFPv_building { get; set; }
 		public SFPv_building_class SFPv_building_class { get; set; }
 		public double MinimumEfficiencyHRSWinter2018 { get; set; }
 		public double MinimumEfficiencyHRSSummer2018 { get; set; }
 		public double MinimumFanEfficiencyWinter2018 { get; set; }
 		public double MinimumFanEfficiencySummer2018 { get; set; }
+		/// <summary>kW</summary>
 		public double EffectElPowerInputWinter { get; set; }
 		public double EffectElPowerInputSummer { get; set; }
 		public double SfPintWinter { get; set; }
@@ -35,8 +37,11 @@ namespace AKompakt.Structures
 		public double VentComponentPdSummerExhaust { get; set; }
 	}
 
-	/// <summary>Seasonal values for the unit's own family; W, Pa, m³/h, %.</summary>
-	public class RendanexSpecificData : EuroData
+	/// <summary>
+	/// Seasonal values for the unit's own family; W, Pa, m³/h, %. It carries the compact units' values too, which the
+	/// report reads for NRVU units.
+	/// </summary>
+	public class RendanexSpecificData : KompaktSpecificData
 	{
 		public RendanexHrsType RendanexHrsType { get; set; }
 		public ControlTypology ControlTypology { get; set; }
@@ -50,6 +55,7 @@ namespace AKompakt.Structures
 		public double CasingLwa { get; set; }
 		public double MaxFlowRate { get; set; }
 		public double PowerMaxFlowRate { get; set; }
+		/// <summary>m³/s</summary>
 		public double ReferFlowRate { get; set; }
 		public double ReferPressDiff { get; set; }
 		public double ThermalEfficiency { get; set; }
@@ -72,6 +78,7 @@ namespace AKompakt.Structures
 		public double CasingLwaSummer { get; set; }
 		public double FaceVelocityWinter { get; set; }
 		public double FaceVelocitySummer { get; set; }
+		/// <summary>%</summary>
 		public double FansStaticEfficiencyWinterSupply { get; set; }
 		public double FansStaticEfficiencyWinterExhaust { get; set; }
 		public double FansStaticEfficiencySummerSupply { get; set; }
@@ -80,6 +87,7 @@ namespace AKompakt.Structures
 		public double NominalExtPressWinterExhaust { get; set; }
 		public double NominalExtPressSummerSupply { get; set; }
 		public double NominalExtPressSummerExhaust { get; set; }
+		/// <summary>m³/s</summary>
 		public double NominalFlowRateWinterSupply { get; set; }
 		public double NominalFlowRateWinterExhaust { get; set; }
 		public double NominalFlowRateSummerSupply { get; set; }

@@ -45,7 +45,7 @@ namespace AKompakt.Structures
 		public AhuVersion AhuVersion { get; set; }
 	}
 
-	/// <summary>Polynomials in the flow (m³/h), lowest power first.</summary>
+	/// <summary>Polynomials in the flow (m³/h), highest power first.</summary>
 	public class MagiCadData
 	{
 		public double[] CasingPdSupply { get; set; }

@@ -40,6 +40,7 @@ namespace AKompakt.Structures
 			OutdoorRh = outdoorRh;
 			RoomTemp = roomTemp;
 			RoomRh = roomRh;
+			PreheaterIsUsed = preheaterIsUsed;
 			DuctChangeoverDHCW = ductChangeoverDHCW;
 			CoilTempIn = coilTempIn;
 			CoilTempOut = coilTempOut;
@@ -52,6 +53,8 @@ namespace AKompakt.Structures
 			Superheating = superheating;
 			GlycolRatio = glycolRatio;
 			GlycolRatioSummerChangeOver = glycolRatioSummerChangeOver;
+			DuctAirCoolerInletTemp = ductAirCoolerInletTemp;
+			DuctAirCoolerInletRh = ductAirCoolerInletRh;
 			FluidType = fluidType;
 			AirOutParameterType = (int)airOutParameterType;
 			FluidTypeCoolerOrRefrigerant = (int)fluidTypeCoolerOrRefrigerant;
@@ -62,6 +65,8 @@ namespace AKompakt.Structures
 		public double OutdoorRh { get; set; }
 		public double RoomTemp { get; set; }
 		public double RoomRh { get; set; }
+		/// <summary>Whether the electric frost preheater is fitted.</summary>
+		public bool PreheaterIsUsed { get; set; }
 		public bool DuctChangeoverDHCW { get; set; }
 		public double CoilTempIn { get; set; }
 		public double CoilTempOut { get; set; }
@@ -77,6 +82,9 @@ namespace AKompakt.Structures
 		public double Superheating { get; set; }
 		public double GlycolRatio { get; set; }
 		public double GlycolRatioSummerChangeOver { get; set; }
+		/// <summary>Air entering the duct cooler.</summary>
+		public double DuctAirCoolerInletTemp { get; set; }
+		public double DuctAirCoolerInletRh { get; set; }
 		public int FluidType { get; set; }
 		public int FluidTypeCoolerOrRefrigerant { get; set; }
 		public int PPUvalveType { get; set; }
