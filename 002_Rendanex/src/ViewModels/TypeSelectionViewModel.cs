@@ -9,6 +9,7 @@ namespace Rendanex.ViewModels
     /// Radio-like groups built from booleans: each setter refuses to clear its flag when no other
     /// flag in the group is set, so at least one unit type, one mounting and one heater always stay
     /// chosen.
+    /// Choosing a heater clears the other three, so exactly one heater is chosen.
     /// </summary>
     public class TypeSelectionViewModel : INotifyPropertyChanged
     {
@@ -200,6 +201,16 @@ namespace Rendanex.ViewModels
                 {
                     _heaterElectric = value;
                     OnPropertyChanged("HeaterElectric");
+
+                    // Water is cleared only when set: clearing it resets the valve type, and at
+                    // start-up the accessories view model does not exist yet.
+                    if (value)
+                    {
+                        if (HeaterWater)
+                            HeaterWater = false;
+                        HeaterNone = false;
+                        HeaterDx = false;
+                    }
                 }
             }
         }
@@ -219,6 +230,13 @@ namespace Rendanex.ViewModels
                     // 3-point.
                     if (!value | AhuTypeValueRhp)
                         MainWindow.dataContext.AccessoriesViewModel.ValveType = AhuValveType._3point;
+
+                    if (value)
+                    {
+                        HeaterElectric = false;
+                        HeaterNone = false;
+                        HeaterDx = false;
+                    }
                 }
                 else if(AhuTypeValueRhp)
                 {
@@ -238,6 +256,15 @@ namespace Rendanex.ViewModels
                 {
                     _heaterNone = value;
                     OnPropertyChanged("HeaterNone");
+
+                    // Water only when set, as in HeaterElectric.
+                    if (value)
+                    {
+                        if (HeaterWater)
+                            HeaterWater = false;
+                        HeaterElectric = false;
+                        HeaterDx = false;
+                    }
                 }
             }
         }
@@ -252,6 +279,15 @@ namespace Rendanex.ViewModels
                 {
                     _heaterDx = value;
                     OnPropertyChanged("HeaterDx");
+
+                    // Water only when set, as in HeaterElectric.
+                    if (value)
+                    {
+                        if (HeaterWater)
+                            HeaterWater = false;
+                        HeaterElectric = false;
+                        HeaterNone = false;
+                    }
                 }
             }
         }
