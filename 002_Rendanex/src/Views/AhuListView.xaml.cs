@@ -1,3 +1,4 @@
+using AKompakt.Structures;
 using Rendanex.Models;
 using Rendanex.ViewModels;
 using System.Windows;
@@ -20,6 +21,16 @@ namespace Rendanex.Views
             dataContext = new AhuListViewModel();
             DataContext = dataContext;
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Hands the view model only real selections it does not hold yet: a new search's list can
+        /// clear the ListBox's selection, and the one-way binding then shows the unit the search selected.
+        /// </summary>
+        private void ListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if ((sender as ListBox).SelectedItem is AhuDataFromSearch ahu && ahu != dataContext.SelectedAhu)
+                dataContext.SelectedAhu = ahu;
         }
 
         /// <summary>
