@@ -28,7 +28,7 @@ namespace CRex
             StringBuilder OutPutString = new StringBuilder();
 
             // If parsing or the calculation throws, the printed line holds only what was appended
-            // before the failure, usually nothing.
+            // before the failure, usually nothing; the error goes to standard error and the exit code is 1.
             try
             {
                 ReCamB.CRecuInc RECU = new ReCamB.CRecuInc
@@ -81,6 +81,8 @@ namespace CRex
             catch (Exception ex)
             {
                 string err = ex.Message + "; " + ex.InnerException;
+                Console.Error.WriteLine(err);
+                Environment.ExitCode = 1;
             }
             finally
             {

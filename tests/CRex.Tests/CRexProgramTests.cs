@@ -60,12 +60,12 @@ namespace CRex.Tests
         }
 
         [Fact]
-        public void UnparsableField_PrintsEmptyLine()
+        public void UnparsableField_PrintsEmptyLineAndExitsWithOne()
         {
             (string line, int exitCode) = Run("1;1;600;abc;30;0;;0;0", "1000;1000;-5;22;80;40");
 
             Assert.Equal("", line);
-            Assert.Equal(0, exitCode);
+            Assert.Equal(1, exitCode);
         }
     }
 }
