@@ -147,7 +147,7 @@ namespace Updater
         }
 
 
-        private void clienDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        private async void clienDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         { 
             
         ProcessStartInfo upd = new ProcessStartInfo();
@@ -157,7 +157,9 @@ namespace Updater
         
             try
             {
-                Task.Factory.StartNew(() =>
+                if (e.Cancelled || e.Error != null)
+                    throw e.Error ?? new OperationCanceledException();
+                await Task.Factory.StartNew(() =>
                 {
                     this.Dispatcher.BeginInvoke(new Action(() => OnStartInstall()));
                 proc = Process.Start(upd);
