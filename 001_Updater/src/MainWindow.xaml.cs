@@ -65,8 +65,7 @@ namespace Updater
 
                 try
                 {
-                    HttpWebResponse httpWebResponse = (HttpWebResponse)webRequest.GetResponse();
-
+                    using (HttpWebResponse httpWebResponse = (HttpWebResponse)webRequest.GetResponse())
                     if (httpWebResponse.StatusCode == HttpStatusCode.OK)
                     {
 
@@ -191,7 +190,7 @@ namespace Updater
 
             foreach (XmlElement el in document["root"]["changelog"])
             {
-                sb.Append(el.Name).Replace("<v", "<");
+                sb.Append(el.Name.StartsWith("v") ? el.Name.Substring(1) : el.Name).Append(": ");
                 sb.AppendLine(el[kalba].InnerText);
             }
 
