@@ -65,8 +65,7 @@ namespace Updater
 
                 try
                 {
-                    HttpWebResponse httpWebResponse = (HttpWebResponse)webRequest.GetResponse();
-
+                    using (HttpWebResponse httpWebResponse = (HttpWebResponse)webRequest.GetResponse())
                     if (httpWebResponse.StatusCode == HttpStatusCode.OK)
                     {
 
@@ -147,7 +146,7 @@ namespace Updater
         }
 
 
-        private void clienDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        private async void clienDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         { 
             
         ProcessStartInfo upd = new ProcessStartInfo();
@@ -157,7 +156,9 @@ namespace Updater
         
             try
             {
-                Task.Factory.StartNew(() =>
+                if (e.Cancelled || e.Error != null)
+                    throw e.Error ?? new OperationCanceledException();
+                await Task.Factory.StartNew(() =>
                 {
                     this.Dispatcher.BeginInvoke(new Action(() => OnStartInstall()));
                 proc = Process.Start(upd);
@@ -189,7 +190,7 @@ namespace Updater
 
             foreach (XmlElement el in document["root"]["changelog"])
             {
-                sb.Append(el.Name).Replace("<v", "<");
+                sb.Append(el.Name.StartsWith("v") ? el.Name.Substring(1) : el.Name).Append(": ");
                 sb.AppendLine(el[kalba].InnerText);
             }
 
