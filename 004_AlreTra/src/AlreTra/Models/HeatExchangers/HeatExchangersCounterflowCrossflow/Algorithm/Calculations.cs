@@ -6,8 +6,8 @@ using AlreTra.Models.Support;
 namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algorithm
 {
     /// <summary>
-    /// Pairs a value for the hot stream (H) with the one for the cold stream (C). Which of supply
-    /// and extract is hot depends on the season.
+    /// Pairs a value for the heated stream (H), the one with the colder inlet, with the one for
+    /// the cooled stream (C). Which of supply and extract is H depends on the season.
     /// </summary>
     public class HC
     {
@@ -87,7 +87,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
                 throw new Exception("heat_exchanger_supply_extract_ratio");
 
             // In winter the outside supply air is the cold side and the extract air the hot side.
-            // In summer the roles swap, so H and C always mean warm and cool.
+            // In summer the roles swap, so H is always the colder inlet, the one that is heated.
             if (isWinter)
             {
                 if (season.Supply.Temperature < season.Extract.Temperature)
