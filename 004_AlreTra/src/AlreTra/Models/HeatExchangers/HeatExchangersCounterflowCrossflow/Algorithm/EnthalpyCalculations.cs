@@ -8,8 +8,8 @@ using AlreTra.Models.Support;
 namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algorithm
 {
     /// <summary>
-    /// Performance with moisture transfer. The hot side is solved empirically, and the cold side
-    /// follows from the energy and moisture balance.
+    /// Performance with moisture transfer. The heated side (H) is solved empirically, and the cooled
+    /// side (C) follows from the energy and moisture balance.
     /// </summary>
     public class EnthalpyCalculations : Calculations
     {
@@ -30,7 +30,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
                 FaceAirVelocityCalculation.CalculateFaceAirVelocity(InputAirflow.C, heatExchanger.EdgeDimension, input.Width)
             );
 
-            // The empirical efficiency applies to the hot side only; the cold-side efficiency is
+            // The empirical efficiency applies to the heated side only; the cooled-side efficiency is
             // worked out afterwards from the resulting temperatures.
             TemperatureEfficiency.H = TemperatureEfficiencyCalculation.CalculateEmpiricallyTemperatureEfficiency(
                 heatExchanger.ReferencePointOfTemperatureEfficiency, heatExchanger.VelocityCoefficientOfTemperatureEfficiency,
@@ -49,14 +49,14 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
             OutputWetBulbTemperature.H = WetBulbTemperature.CalculateWetBulbTemperature(OutputEnthalpy.H, OutputTemperature.H);
 
             // Division by 3600 turns the hourly mass-flow basis into a per-second rate. The result
-            // is negative when the hot stream loses enthalpy.
+            // is negative when the H stream loses enthalpy.
             HeatRecovery.H = MassFlow.H * (OutputEnthalpy.H - InputEnthalpy.H) / 3600;
 
             HeatRecovery.C = -HeatRecovery.H;
 
-            // Energy balance: the enthalpy lost by the hot side is gained by the cold side, scaled
-            // by the mass-flow ratio. For example, a ratio of 0.9 and a drop of 10 on the hot side
-            // raises the cold side by 9.
+            // Energy balance: the enthalpy gained by the heated side is lost by the cooled side,
+            // scaled by the mass-flow ratio. For example, a ratio of 0.9 and a rise of 10 on the
+            // heated side lowers the cooled side by 9.
             OutputEnthalpy.C = InputEnthalpy.C - (MassFlow.H / MassFlow.C) * (OutputEnthalpy.H - InputEnthalpy.H);
 
             // Needs OutputEnthalpy.C and OutputAbsoluteHumidity.H, both set just above.
@@ -112,14 +112,14 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
         }
 
         /// <summary>
-        /// Moisture balance for the cold stream. If the balanced state lies past saturation, the
+        /// Moisture balance for the cooled stream. If the balanced state lies past saturation, the
         /// outlet is put at 100% relative humidity on the same enthalpy, and the excess water is
         /// reported as condensation.
         /// </summary>
         private void CalculateCoolingProcessCharacteristics()
         {
-            // Cold outlet humidity before any cap: the moisture the hot side loses, scaled by the
-            // mass-flow ratio.
+            // Cooled outlet humidity before any cap: the inlet less the moisture the heated side
+            // takes up, scaled by the mass-flow ratio.
             var ah = InputAbsoluteHumidity.C - (MassFlow.H / MassFlow.C) * (OutputAbsoluteHumidity.H - InputAbsoluteHumidity.H);
             var t = EnthalpyCalculation.CalculateTemperature(ah, OutputEnthalpy.C);
             if (Physics.CalculateAbsoluteHumidity(100, t) > ah)
@@ -138,7 +138,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
 
                 OutputTemperature.C = EnthalpyCalculation.CalculateTemperature(OutputAbsoluteHumidity.C, OutputEnthalpy.C);
 
-                // Dry-air share of the cold mass flow. Absolute humidity is per mille, hence the
+                // Dry-air share of the cooled mass flow. Absolute humidity is per mille, hence the
                 // division by 1000.
                 var density = MassFlow.C / ((InputAbsoluteHumidity.C / 1000) + 1);
 
