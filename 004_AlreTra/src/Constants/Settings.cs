@@ -21,7 +21,7 @@ namespace Constants
         /// <summary>
         /// Search filter for complete, enabled products in the ecommerce scope.
         /// </summary>
-        public const string AkeneoSearch = "?search={\"completeness\":[{\"operator\":\"=\",\"value\":100,\"scope\":\"ecommerce\"}],\u00A0\"enabled\":[{\"operator\":\"=\",\"value\":true}]}";
+        public const string AkeneoSearch = "?search={\"completeness\":[{\"operator\":\"=\",\"value\":100,\"scope\":\"ecommerce\"}],\"enabled\":[{\"operator\":\"=\",\"value\":true}]}";
 
         /// <summary>
         /// Search1 and Search2 go on either side of a timestamp value. The timestamp closes the
