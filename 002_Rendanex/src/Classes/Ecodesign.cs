@@ -300,8 +300,8 @@ namespace Rendanex.Classes
                     
                     // The logo XAML is loaded again each time a page is requested, so every page
                     // gets its own drawing.
-                    Stream logo = System.Windows.Application.GetResourceStream(new Uri(@"pack://application:,,,/AKompakt;component/Resources/Images/FenrarixLogoReport.xaml")).Stream;
-                    var xmlReader = new XmlTextReader(logo);
+                    using Stream logo = System.Windows.Application.GetResourceStream(new Uri(@"pack://application:,,,/AKompakt;component/Resources/Images/FenrarixLogoReport.xaml")).Stream;
+                    using var xmlReader = new XmlTextReader(logo);
 
                     // The resource dictionary must contain a DrawingImage keyed "FenrarixLogo". A
                     // different type makes this cast throw.

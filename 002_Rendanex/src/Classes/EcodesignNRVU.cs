@@ -135,10 +135,10 @@ namespace Rendanex.Classes
 
             switch (ProjectDetailsView.dataContext.SelectUnitData.AhuOptionsData.AhuType)
             {
-                case AhuType.Cross:
                 case AhuType.Rotary:
                     x = dictNew["repOther"] + " (" + dictNew["EcoRegenerativeSystem"] + ")";
                     break;
+                case AhuType.Cross:
                 case AhuType.Counterflow:
                 case AhuType.Plate:
                     x = dictNew["repOther"] + " (" + dictNew["EcoRecuperativeSystem"] + ")";
@@ -200,7 +200,7 @@ namespace Rendanex.Classes
             WriteText(dictNew["repIntPressureDropOfVentilationComponents"].ToString(), PA, formatValue1);
             WriteText(dictNew["repIntPressureDropOfNonVentilationComponents"].ToString(), PA, NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).IntPressureDropNonVentilationComponents, 0));
             WriteText(dictNew["repEffectiveElectricPowerInput"].ToString(), KW, formatValue2);
-            WriteText(dictNew["EcoMaxIntLeakage"].ToString(), PERCENT, ((EuroData)ProjectDetailsView.dataContext.ReportData).MaxExternalLeakage.ToString());
+            WriteText(dictNew["EcoMaxIntLeakage"].ToString(), PERCENT, ((EuroData)ProjectDetailsView.dataContext.ReportData).MaxInternalLeakage.ToString());
             // Empty spacer row between the unit data and the requirements block.
             WriteText("", "", "", "", "");
             WriteText(dictNew["repCommissionRegulationEuNo1253EcodesignRequirements"].ToString(), "", "", "", "", boldFont: true);
@@ -268,8 +268,9 @@ namespace Rendanex.Classes
                 using (var dc = headerVisual.RenderOpen())
                 {
                     //Logo
-                    ResourceDictionary logoDictionary = (ResourceDictionary)XamlReader.Load(new XmlTextReader(
-                        Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/FenrarixLogoReport.xaml")).Stream));
+                    using var logoReader = new XmlTextReader(
+                        Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/FenrarixLogoReport.xaml")).Stream);
+                    ResourceDictionary logoDictionary = (ResourceDictionary)XamlReader.Load(logoReader);
                     ImageSource imageSource = new DrawingImage((logoDictionary["FenrarixLogo"] as DrawingImage).Drawing);
                     // The logo sits relative to the right edge. On a 1122-wide page it starts at
                     // 931.4 and ends at 1088.4, which is 33.6 from the edge.

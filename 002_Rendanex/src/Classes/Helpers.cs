@@ -8,6 +8,7 @@ namespace Rendanex.Classes
         public static string GetCustomDescription(object objEnum)
         {
             var fi = objEnum.GetType().GetField(objEnum.ToString());
+            if (fi == null) return objEnum.ToString();
             var attributes = (System.ComponentModel.DescriptionAttribute[])fi.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
             return (attributes.Length > 0) ? attributes[0].Description : objEnum.ToString();
         }
@@ -24,7 +25,7 @@ namespace Rendanex.Classes
         }
         public override int GetHashCode(Object obj)
         {
-            return obj == null ? 0 : obj.GetHashCode();
+            return obj == null ? 0 : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
         }
     }
 }

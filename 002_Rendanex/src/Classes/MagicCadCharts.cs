@@ -57,7 +57,7 @@ namespace Rendanex.Classes
 
                 foreach (var item in ahuDataFromSearch)
                 {
-                    Calculate(item, FanManufacturer, wthd);
+                    Calculate(item, 0, wthd);
                 }
                 ahuDataFromSearch.Clear();
 
@@ -81,10 +81,10 @@ namespace Rendanex.Classes
 
                 foreach (var item in ahuDataFromSearch)
                 {
-                    Calculate(item, FanManufacturer, wthd);
+                    Calculate(item, 0, wthd);
                 }
+                ahuDataFromSearch.Clear();
             }
-            ahuDataFromSearch.Clear();
 
             var data1 = JsonConvert.DeserializeObject<List<string>>(_libInterface.Search(
                     manufacturer: 1, size: 4, month: 0, year: 1,
@@ -713,7 +713,7 @@ namespace Rendanex.Classes
                               _kWater * q * q + _kFilter[0] * q * q + _kFilter[1] * q;
                 q += Math.Max(0.5 * (p - p2), 7);
             } while (p - p2 > 3);
-            return q -= Math.Max(0.5 * (p - p2), 10);
+            return q -= Math.Max(0.5 * (p - p2), 7);
         }
     }
 }

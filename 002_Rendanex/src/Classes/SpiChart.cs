@@ -128,11 +128,11 @@ namespace Rendanex.Classes
             string name = "chart.xlsx";
             SLDocument sl = new SLDocument();
 
-            for (byte j = 0; j <= resultForExcel.GetUpperBound(1) - 1; j++)
+            for (int j = 0; j <= resultForExcel.GetUpperBound(1) - 1; j++)
             {
-                for ( byte i = 0; i <= resultForExcel.GetUpperBound(0); i++)
+                for ( int i = 0; i <= resultForExcel.GetUpperBound(0); i++)
                 {
-                    sl.SetCellValue(System.Text.Encoding.ASCII.GetString(new byte[] { (byte)(65 + j) }) + (i + 1).ToString(), resultForExcel[i, j]);
+                    sl.SetCellValue(i + 1, j + 1, resultForExcel[i, j]);
                 }
             }
 
@@ -157,9 +157,9 @@ namespace Rendanex.Classes
         }
         void CalculateAirFlowStep()
         {
-            if (tbx_galutinisOroKiekis.Text != "" && tbx_pradinisOroKiekis.Text != "")
+            if (int.TryParse(tbx_galutinisOroKiekis.Text, out int oroKiekioEnd) && int.TryParse(tbx_pradinisOroKiekis.Text, out int oroKiekioStart))
             {
-                tbx_oroKiekioZingsnis.Text = ((int.Parse(tbx_galutinisOroKiekis.Text) - int.Parse(tbx_pradinisOroKiekis.Text)) / FREQUENCE_FOR_AIR_FLOW).ToString();
+                tbx_oroKiekioZingsnis.Text = ((oroKiekioEnd - oroKiekioStart) / FREQUENCE_FOR_AIR_FLOW).ToString();
             }
         }
         private void Tbx_galutinisOroKiekis_TextChanged(object sender, TextChangedEventArgs e)
@@ -212,9 +212,15 @@ namespace Rendanex.Classes
             int.TryParse(tbx_pradinisPasipriesinimas.Text, out int pasipriesinimoStart);
             int.TryParse(tbx_galutinisPasipriesinimas.Text, out int pasipriesinimoEnd);
             int.TryParse(tbx_pasipriesinimoZingsnis.Text, out int pasipriesinimoStep);
+            if (oroKiekioStep <= 0 || pasipriesinimoStep <= 0)
+            {
+                Mouse.OverrideCursor = null;
+                MessageBox.Show("Žingsnis turi būti didesnis už nulį.");
+                return;
+            }
 
             int ii = 0;
-            byte jj = 1;
+            int jj = 1;
             int orokiekis1;
             string[,] resultArray = new string[(oroKiekioEnd / oroKiekioStep) + 1, ((pasipriesinimoEnd / pasipriesinimoStep) + 1)];
             resultForExcel = new double[(oroKiekioEnd / oroKiekioStep) + 2,(pasipriesinimoEnd / pasipriesinimoStep) + 2];
@@ -226,7 +232,7 @@ namespace Rendanex.Classes
             {
                 rtx_result.AppendText(string.Format("{0:000}", orokiekis1) + ".  ");
                 resultForExcel[0, jj] = orokiekis1;
-                jj = (byte)(jj + 1);
+                jj = jj + 1;
             }
 
             rtx_result.AppendText("         pasipriešinimas");

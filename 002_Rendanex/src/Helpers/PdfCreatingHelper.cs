@@ -118,7 +118,12 @@ namespace Rendanex.Helpers
 
 					if (saveFileDialog.ShowDialog().GetValueOrDefault())
 					{
-						outputDocument.Save(saveFileDialog.FileName);
+						fileName = saveFileDialog.FileName;
+						outputDocument.Save(fileName);
+					}
+					else
+					{
+						showPdf = false;
 					}
 				}
 				else
@@ -130,8 +135,8 @@ namespace Rendanex.Helpers
 			}
 			if (showPdf)
 			{
-				// When the save dialog is cancelled or saved elsewhere, this opens the unsecured
-				// working file.
+				// Opens the secured file just saved; nothing is opened when the save dialog is
+				// cancelled.
 				Process.Start(fileName);
 			}
 		}

@@ -55,12 +55,12 @@ namespace Rendanex.Models
 				coolerAirOutParameterType = 1;
 			}
 
-			// Changeover overrides the summer cooler target with the heater's summer set point but
-			// keeps the type chosen above, so with a capacity selected the value goes out as type
-			// 1.
+			// Changeover overrides the summer cooler target with the heater's summer set point,
+			// which goes out as a temperature (type 0) whatever was chosen above.
 			if (AccessoriesView.dataContext.DuctChangeover == true)
 			{
 				coolerAirOutParameterValue = HeaterView.dataContext.SummerSetPointTemperature;
+				coolerAirOutParameterType = 0;
 			}
 
 			if (CoolerView.dataContext.SupplyAirTemperatureWinter > 0)
