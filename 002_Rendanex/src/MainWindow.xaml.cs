@@ -88,7 +88,7 @@ namespace Rendanex
 
             try
             {
-                var remoteVersionDoc = (HttpWebResponse)test.GetResponse();
+                using var remoteVersionDoc = (HttpWebResponse)test.GetResponse();
                 if (remoteVersionDoc.StatusCode == HttpStatusCode.OK)
                 {
                     string getString = new StreamReader(remoteVersionDoc.GetResponseStream()).ReadToEnd();
@@ -121,6 +121,11 @@ namespace Rendanex
 
         private void clienDownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                MessageBox.Show("Could not download the updater: " + (e.Error?.Message ?? "cancelled"), "Update error");
+                return;
+            }
             atnaujinam();
         }
 
@@ -183,16 +188,20 @@ namespace Rendanex
             else
                 Rendanex.Properties.Settings.Default.Language = "English";
 
-            langRd.Source = new System.Uri("pack://application:,,,/AKompakt;component/Resources/Languages/" + Rendanex.Properties.Settings.Default.Language + ".xaml");
-            Application.Current.Resources.MergedDictionaries.RemoveAt(2);
-            Application.Current.Resources.MergedDictionaries.Add(langRd);
-            MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[0].Title = (string)Application.Current.Resources["ChartFlowRate"];
-            MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[0].Unit = "m³/h";
-            MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[1].Title = (string)Application.Current.Resources["ChartPressure"];
-            MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[1].Unit = "Pa";
-            MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Series[0].Title = (string)Application.Current.Resources["repSupply"];
-            MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Series[1].Title = (string)Application.Current.Resources["repExhaust"];
-            MainWindow.dataContext.AhuListViewModel.AhuPlotModel.InvalidatePlot(true);
+            // Callers run this on a pool thread; the resources and the plot belong to the UI thread.
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                langRd.Source = new System.Uri("pack://application:,,,/AKompakt;component/Resources/Languages/" + Rendanex.Properties.Settings.Default.Language + ".xaml");
+                Application.Current.Resources.MergedDictionaries.RemoveAt(2);
+                Application.Current.Resources.MergedDictionaries.Add(langRd);
+                MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[0].Title = (string)Application.Current.Resources["ChartFlowRate"];
+                MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[0].Unit = "m³/h";
+                MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[1].Title = (string)Application.Current.Resources["ChartPressure"];
+                MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Axes[1].Unit = "Pa";
+                MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Series[0].Title = (string)Application.Current.Resources["repSupply"];
+                MainWindow.dataContext.AhuListViewModel.AhuPlotModel.Series[1].Title = (string)Application.Current.Resources["repExhaust"];
+                MainWindow.dataContext.AhuListViewModel.AhuPlotModel.InvalidatePlot(true);
+            });
         }
 
         //TOP MENU

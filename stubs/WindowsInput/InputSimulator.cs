@@ -33,5 +33,20 @@ namespace WindowsInput
                 }
             }
         }
+
+        /// <summary>Raises the key down events as <see cref="KeyDown"/> does, then PreviewKeyUp and, when that is not handled, KeyUp.</summary>
+        public void KeyPress(VirtualKeyCode keyCode)
+        {
+            KeyDown(keyCode);
+            if (Keyboard.FocusedElement is UIElement target)
+            {
+                var preview = new KeyEventArgs(Keyboard.PrimaryDevice, PresentationSource.FromVisual(target), 0, KeyInterop.KeyFromVirtualKey((int)keyCode)) { RoutedEvent = Keyboard.PreviewKeyUpEvent };
+                target.RaiseEvent(preview);
+                if (!preview.Handled)
+                {
+                    target.RaiseEvent(new KeyEventArgs(Keyboard.PrimaryDevice, preview.InputSource, 0, preview.Key) { RoutedEvent = Keyboard.KeyUpEvent });
+                }
+            }
+        }
     }
 }

@@ -65,7 +65,7 @@ namespace Rendanex.Classes
                     // each one is applied in turn.
                     if (entry.Name.Equals(JSON_FILE_NAME))
                     {
-                        StreamReader stream = new StreamReader(entry.Open());
+                        using StreamReader stream = new StreamReader(entry.Open());
                         // Every value is a string. Booleans and numbers are converted one by one
                         // below, and any required key that is missing throws KeyNotFoundException.
                         var data = JsonConvert.DeserializeObject<Dictionary<string, string>>(stream.ReadToEnd());
@@ -210,8 +210,8 @@ namespace Rendanex.Classes
                         }
 
 
-                        MainWindow.dataContext.TabControlViewModel.AccessoriesVisible = false;
-                        MainWindow.dataContext.TabControlViewModel.AccessoriesSelected = false;
+                        MainWindow.dataContext.TabControlViewModel.CoolerVisible = false;
+                        MainWindow.dataContext.TabControlViewModel.CoolerSelected = false;
                         AccessoriesView.dataContext.DuctAirCoolerType = Convert.ToInt16(data["DuctAirCoolerType"]);
 
                         // Cooler inputs are read only when a cooler type other than 0 is chosen.
@@ -457,7 +457,7 @@ namespace Rendanex.Classes
                 { "IsCheckedControllerC62", AhuListView.dataContext.IsCheckedControllerC62.ToString()},
                 { "OrderInquiryOfferNo", ProjectDetailsView.dataContext.OrderInquiryOfferNo.ToString() },
                 { "ReportLanguage", ProjectDetailsView.dataContext.ReportLanguage },
-                { "Date", ProjectDetailsView.dataContext.Date.ToString(dataTimeFormat) },
+                { "Date", ProjectDetailsView.dataContext.Date.ToString(dataTimeFormat, CultureInfo.InvariantCulture) },
                 { "Number", ProjectDetailsView.dataContext.Number },
                 { "Customer", ProjectDetailsView.dataContext.Customer },
                 { "Project", ProjectDetailsView.dataContext.Project },

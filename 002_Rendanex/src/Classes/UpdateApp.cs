@@ -33,7 +33,7 @@ namespace Rendanex.Classes
                     if (!targetPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase)) continue;
                     using (WebClient client = new WebClient())
                     {
-                        client.DownloadFileAsync(new Uri(@"https://www.vent-maker.example/Update/kompakt/Rendanex/Packages/" + pack), targetPath);
+                        client.DownloadFile(new Uri(@"https://www.vent-maker.example/Update/kompakt/Rendanex/Packages/" + pack), targetPath);
                     }
                     // remove old version
                     if (myPackages.Exists(p => p.Split('_')[1] == pack.Split('_')[1])) File.Delete(Path.Combine(CurrentPath, myPackages.First(p => p.Split('_')[1] == pack.Split('_')[1])));

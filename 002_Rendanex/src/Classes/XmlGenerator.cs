@@ -252,26 +252,31 @@ namespace Rendanex.Classes
                 FileName = modelIdentifier
             };
 
-            if (openFolderDialog.ShowDialog() == true)
+            try
             {
-                // FileMode.Create replaces an existing archive that has the same name.
-                using var zipArchive = new FileStream(openFolderDialog.FileName, FileMode.Create);
-                // leaveOpen is true, so the archive does not close the stream itself. Disposing
-                // the archive before the stream, through the reverse order of the using
-                // declarations, writes the zip directory before the file is closed.
-                using var archive = new ZipArchive(zipArchive, ZipArchiveMode.Create, true);
-                ZipFileExtensions.CreateEntryFromFile(archive, "registration-data.xml", "registration-data.xml");
-                foreach (string file in filePath)
+                if (openFolderDialog.ShowDialog() == true)
                 {
-                    // Entries go at the root of the zip under their bare names, which matches the
-                    // FILE_PATH values written in the XML.
-                    ZipFileExtensions.CreateEntryFromFile(archive, "docs/" + file, file);
+                    // FileMode.Create replaces an existing archive that has the same name.
+                    using var zipArchive = new FileStream(openFolderDialog.FileName, FileMode.Create);
+                    // leaveOpen is true, so the archive does not close the stream itself. Disposing
+                    // the archive before the stream, through the reverse order of the using
+                    // declarations, writes the zip directory before the file is closed.
+                    using var archive = new ZipArchive(zipArchive, ZipArchiveMode.Create, true);
+                    ZipFileExtensions.CreateEntryFromFile(archive, "registration-data.xml", "registration-data.xml");
+                    foreach (string file in filePath)
+                    {
+                        // Entries go at the root of the zip under their bare names, which matches the
+                        // FILE_PATH values written in the XML.
+                        ZipFileExtensions.CreateEntryFromFile(archive, "docs/" + file, file);
+                    }
                 }
             }
-
-            // Runs even when the dialog is cancelled, so the moved report never stays in "docs".
-            // This means the next run generates it again.
-            File.Delete("docs/" + modelIdentifier + ".pdf");
+            finally
+            {
+                // Runs even when the dialog is cancelled or the zip step throws, so the moved
+                // report never stays in "docs". This means the next run generates it again.
+                File.Delete("docs/" + modelIdentifier + ".pdf");
+            }
         }
         /// <summary>
         /// Maps an SEC value to an energy class. Each bound is exclusive, so a value equal to a

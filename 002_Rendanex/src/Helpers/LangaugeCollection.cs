@@ -17,7 +17,7 @@ namespace Rendanex.Helpers
             var manager = assembly.GetManifestResourceNames();
             // Only the first manifest resource is read; it is assumed to hold the resource set
             // with the language entries.
-            var resourceSet =new ResourceSet(assembly.GetManifestResourceStream(manager[0]));
+            using var resourceSet =new ResourceSet(assembly.GetManifestResourceStream(manager[0]));
             var langaugeCollection = new ObservableCollection<string>();
             foreach (DictionaryEntry key in resourceSet)
             {

@@ -19,7 +19,7 @@ namespace Rendanex.Models
             List<string> availableLanguages = new List<string>();
             Assembly Assem = Assembly.GetExecutingAssembly();
             string[] resourcename = Assem.GetManifestResourceNames();
-            ResourceSet Set = new ResourceSet(Assem.GetManifestResourceStream(resourcename[0]));
+            using ResourceSet Set = new ResourceSet(Assem.GetManifestResourceStream(resourcename[0]));
 
             foreach (DictionaryEntry Entry in Set)
             {

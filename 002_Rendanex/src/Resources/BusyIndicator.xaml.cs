@@ -15,6 +15,7 @@ namespace Rendanex.Resources
         public BusyIndicator()
         {
             InitializeComponent();
+            Unloaded += (sender, e) => dispatcherTimer.Stop();
         }
 
         private void DispatcherTimer_Tick(object sender, EventArgs e)
@@ -26,8 +27,8 @@ namespace Rendanex.Resources
                 if (!stopWatch.IsRunning)
                     stopWatch.Restart();
 
-                // Seconds are not zero-padded, so 65 s shows as "1:5"; minutes wrap past an hour.
-                textBlock_Seconds.Text = stopWatch.Elapsed.Minutes.ToString() + ":" + stopWatch.Elapsed.Seconds.ToString();
+                // Minutes count on past an hour and seconds take two digits, so 65 s shows as "1:05".
+                textBlock_Seconds.Text = ((int)stopWatch.Elapsed.TotalMinutes).ToString() + ":" + stopWatch.Elapsed.Seconds.ToString("00");
             }
             else
                 stopWatch.Stop();
@@ -35,8 +36,9 @@ namespace Rendanex.Resources
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Subscribed on every Loaded, so a control loaded twice gets a duplicate handler and
-            // ticks twice per second.
+            // Removed first, so a control loaded again keeps a single handler; the timer stopped on
+            // Unloaded starts again here.
+            dispatcherTimer.Tick -= new EventHandler(DispatcherTimer_Tick);
             dispatcherTimer.Tick += new EventHandler(DispatcherTimer_Tick);
             dispatcherTimer.Interval = new TimeSpan(0, 0, 1);
             dispatcherTimer.Start();

@@ -20,15 +20,15 @@ namespace Rendanex.ViewModels
         public AhuDataFromSearch SelectedAhu
         {
             get => _selectedAhu;
-            // The value must not be null, because its AhuCode is read right after it is stored.
-            // The plot is redrawn only for a unit with a code. SelectionChanged runs for every
-            // unit, so the enable flags are reset even when the code is null.
+            // The value is null when the unit list is emptied. The plot is redrawn only for a unit
+            // with a code. SelectionChanged runs for every value, so the enable flags are reset
+            // even when there is no unit or its code is null.
             set
             {
                 _selectedAhu = value;
                 OnPropertyChanged(nameof(SelectedAhu));
 
-                if (value.AhuCode != null)
+                if (value?.AhuCode != null)
                 {
                     UpdateAhuPlot(TypeSelectionView.dataContext.AhuTypeValueOtk);
                 }
@@ -437,7 +437,7 @@ namespace Rendanex.ViewModels
             IsEnabledSystemControllerC41 = false;
             IsEnabledSystemControllerC31 = false;
 
-            if (!string.IsNullOrEmpty(SelectedAhu.AhuCode))
+            if (!string.IsNullOrEmpty(SelectedAhu?.AhuCode))
             {
                 // выбрали здания c Litium
                 if (SelectedAhu.AhuCode.Contains("-C8"))

@@ -901,7 +901,7 @@ namespace Rendanex.ViewModels
         /// </summary>
         internal void LoadAeroData(double[] x, double[] y)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < 2; i++)
             {
                 (this.AeroModel.Series[i] as ScatterSeries).Points[0] = new ScatterPoint(x[i], y[i]);
             }

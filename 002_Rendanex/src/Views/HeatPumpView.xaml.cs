@@ -126,8 +126,9 @@ namespace Rendanex.Views
 				MainWindow.dataContext.TabControlViewModel.AhuListVisible = true;
 				MainWindow.dataContext.TabControlViewModel.AhuListSelected = true;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 			finally
 			{

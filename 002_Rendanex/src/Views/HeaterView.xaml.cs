@@ -128,7 +128,7 @@ namespace Rendanex.Views
             iniFile.IniWriteValue(COOLER_HEATER, "GlycolRatioSummerChangeOver", dataContext.GlycolRatioSummer.ToString());
 
             // IsSearching is cleared in finally, so it never stays set after a failed search;
-            // failures are swallowed and the tab does not change.
+            // a failure is shown in a message box and the tab does not change.
             dataContext.IsSearching = true;
             try
             {
@@ -136,8 +136,9 @@ namespace Rendanex.Views
                 MainWindow.dataContext.TabControlViewModel.AhuListVisible = true;
                 MainWindow.dataContext.TabControlViewModel.AhuListSelected = true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             finally
             {

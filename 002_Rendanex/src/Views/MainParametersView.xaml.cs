@@ -225,8 +225,8 @@ namespace Rendanex.Views
             if (e.Key == Key.OemComma || e.Key == Key.OemPeriod || e.Key == Key.Decimal)
             {
                 WindowsInput.InputSimulator keyboard = new WindowsInput.InputSimulator();
-                // Sends a NUMPAD5 key down after decimal keys are released.
-                keyboard.Keyboard.KeyDown(WindowsInput.Native.VirtualKeyCode.NUMPAD5);
+                // Sends a NUMPAD5 key press (down and up) after decimal keys are released.
+                keyboard.Keyboard.KeyPress(WindowsInput.Native.VirtualKeyCode.NUMPAD5);
                 e.Handled = true;
             }
         }

@@ -347,8 +347,7 @@ namespace Rendanex.Views
 
                 if (saveFileDialog.ShowDialog() == true)
                 {
-                    // Not awaited: the handler returns at once, and download errors are only
-                    // written to the console, never shown to the user.
+                    // Not awaited: the handler returns at once; Downloader shows its own errors.
                     Downloader(URL, saveFileDialog.FileName, DATA, "3D", "test.zip");
                 }
             }
@@ -381,11 +380,14 @@ namespace Rendanex.Views
                             Process.Start(storePath);
                         }
                     }
+                    else
+                        MessageBox.Show("Could not download the model, response code: " + response.StatusCode.ToString());
 
                 }
             }
             catch (Exception ex)
             {
+                MessageBox.Show("Could not download the model: " + ex.Message);
                 // Prints the whole chain of inner exceptions, since HttpClient often wraps the
                 // real cause.
                 do
