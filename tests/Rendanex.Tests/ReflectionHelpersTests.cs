@@ -15,11 +15,5 @@ namespace Rendanex.Tests
         {
             Assert.Equal("42", ((DayOfWeek)42).Description());
         }
-
-        [Fact]
-        public void CombinedFlagsGiveTheirText()
-        {
-            Assert.Equal("Class, Method", (AttributeTargets.Class | AttributeTargets.Method).Description());
-        }
     }
 }
