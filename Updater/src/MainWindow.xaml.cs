@@ -87,7 +87,7 @@ namespace Updater
 
 
                         client.DownloadProgressChanged += clientProgressChanged;    // Adds a connection in our event handler to get the progress changed status.
-                            client.DownloadFileCompleted += clienDownloadFileCompleted; // Adds a connection in our event handler to get notifications when the action was completed.
+                            client.DownloadFileCompleted += clientDownloadFileCompleted; // Adds a connection in our event handler to get notifications when the action was completed.
 
                             var url = document["root"]["install"]["url"].InnerText;
                             path = document["root"]["install"]["path"].InnerText;
@@ -139,14 +139,14 @@ namespace Updater
 
         private void clientProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            double bytesIn = double.Parse(e.BytesReceived.ToString());
-            double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+            double bytesIn = e.BytesReceived;
+            double totalBytes = e.TotalBytesToReceive;
             double percentage = bytesIn / totalBytes * 100;
             DownloadProgress.Value = int.Parse(Math.Truncate(percentage).ToString());
         }
 
 
-        private async void clienDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        private async void clientDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         { 
             
         ProcessStartInfo upd = new ProcessStartInfo();
