@@ -31,7 +31,7 @@ namespace CRex
             // before the failure, usually nothing; the error goes to standard error and the exit code is 1.
             try
             {
-                ReCamB.CRecuInc RECU = new ReCamB.CRecuInc
+                ReCamB.CRecuInc l_recu = new ReCamB.CRecuInc
                 {
                     Password = "YOUR_PASSWORD",
                     ModoCalcolo = short.Parse(DatiCliente1[0]),
@@ -60,7 +60,6 @@ namespace CRex
                     OpzAR = (short)((int.Parse(DatiCliente1[7]) == 1) ? 0 : 1)
                 };
 
-                ReCamB.CRecuInc l_recu = RECU;
                 l_recu.CalcRecuInc();
 
                 // Twelve values in the current culture, each followed by a semicolon.
