@@ -121,17 +121,17 @@ namespace ReCamB
             double q = eps * cMin * (TempAriaEspulsaIN - TempAriaRinnovoIN);
             double tFresh = TempAriaRinnovoIN + q / fresh.C, tExhaust = TempAriaEspulsaIN - q / exhaust.C;
 
-            OUTDPrinnovo = R(fresh.Dp);
-            OUTVelocitaRinnovo = R(fresh.FaceVelocity);
-            OUTTempAriaRinnovo = R(tFresh);
-            OUTUmidRelRinnovo = R(fresh.RelativeHumidity(tFresh, p));
-            OUTPotenza = R(Math.Abs(q) / 1000);
-            OUTDPespulsa = R(exhaust.Dp);
-            OUTVelocitaEspulsa = R(exhaust.FaceVelocity);
-            OUTTempAriaEspulsa = R(tExhaust);
-            OUTUmidRelEspulsa = R(exhaust.RelativeHumidity(tExhaust, p));
-            OUTDryEta = R(100 * eps);
-            OUTDryRappTemp = R(100 * eps * cMin / fresh.C);
+            OUTDPrinnovo = Round2(fresh.Dp);
+            OUTVelocitaRinnovo = Round2(fresh.FaceVelocity);
+            OUTTempAriaRinnovo = Round2(tFresh);
+            OUTUmidRelRinnovo = Round2(fresh.RelativeHumidity(tFresh, p));
+            OUTPotenza = Round2(Math.Abs(q) / 1000);
+            OUTDPespulsa = Round2(exhaust.Dp);
+            OUTVelocitaEspulsa = Round2(exhaust.FaceVelocity);
+            OUTTempAriaEspulsa = Round2(tExhaust);
+            OUTUmidRelEspulsa = Round2(exhaust.RelativeHumidity(tExhaust, p));
+            OUTDryEta = Round2(100 * eps);
+            OUTDryRappTemp = Round2(100 * eps * cMin / fresh.C);
             double efficiency = TipoRendimentoMinimo == 1 ? OUTDryEta : TipoRendimentoMinimo == 2 ? OUTDryRappTemp : double.NaN;
             Cod_Return = (short)(Math.Max(fresh.Dp, exhaust.Dp) > DPmax ? 10 : efficiency < RendimentoMin ? 11 : 0);
         }
@@ -141,7 +141,7 @@ namespace ReCamB
             return value >= min && value <= max;
         }
 
-        static float R(double value)
+        static float Round2(double value)
         {
             return (float)Math.Round(value, 2);
         }
