@@ -108,10 +108,10 @@ namespace AKompakt.Classes
 		/// <summary>The unit's code; runaround units carry "-ER", and RHP units start with their marker.</summary>
 		internal static string Code(int ahuId)
 		{
-			int k = ahuId / 10000, size = ahuId % 100;
+			int kind = ahuId / 10000, size = ahuId % 100;
 			double nominal = Math.Round(400 * Math.Pow(1.35, size - 1) / 100) * 100;
 			string controller = nominal <= 1000 ? "C4" : nominal <= 4000 ? "C5" : "C6";
-			return $"{(k == 5 ? "" : "RENDANEX-")}{Markers[k]}-{nominal / 10}-{Layouts[ahuId / 100 % 10]}-{controller}-{Heaters[ahuId / 1000 % 10]}{(k == 6 ? "-ER" : "")}";
+			return $"{(kind == 5 ? "" : "RENDANEX-")}{Markers[kind]}-{nominal / 10}-{Layouts[ahuId / 100 % 10]}-{controller}-{Heaters[ahuId / 1000 % 10]}{(kind == 6 ? "-ER" : "")}";
 		}
 
 		/// <summary>Coefficients highest power first: the constant c0 and c2 for the square.</summary>
