@@ -70,7 +70,7 @@ namespace AKompakt.Classes
 					// The search's Any leaves the side open; the unit is then made with the right one.
 					AhuInspSide = inspSide == (int)AhuInspSide.Any ? AhuInspSide.Right : (AhuInspSide)inspSide,
 					AhuMotor = AhuMotor.ECmotor,
-					AhuType = kind == 6 ? AhuType.Counterflow : (AhuType)kind,
+					AhuType = kind == (int)AhuType.Runaround ? AhuType.Counterflow : (AhuType)kind,
 					AhuVersion = (AhuVersion)layout,
 				},
 				MagiCadData = new MagiCadData
@@ -111,7 +111,7 @@ namespace AKompakt.Classes
 			int kind = ahuId / 10000, size = ahuId % 100;
 			double nominal = Math.Round(400 * Math.Pow(1.35, size - 1) / 100) * 100;
 			string controller = nominal <= 1000 ? "C4" : nominal <= 4000 ? "C5" : "C6";
-			return $"{(kind == 5 ? "" : "RENDANEX-")}{Markers[kind]}-{nominal / 10}-{Layouts[ahuId / 100 % 10]}-{controller}-{Heaters[ahuId / 1000 % 10]}{(kind == 6 ? "-ER" : "")}";
+			return $"{(kind == (int)AhuType.RHP ? "" : "RENDANEX-")}{Markers[kind]}-{nominal / 10}-{Layouts[ahuId / 100 % 10]}-{controller}-{Heaters[ahuId / 1000 % 10]}{(kind == (int)AhuType.Runaround ? "-ER" : "")}";
 		}
 
 		/// <summary>Coefficients highest power first: the constant c0 and c2 for the square.</summary>
@@ -168,7 +168,7 @@ namespace AKompakt.Classes
 
 		(bool error, Vd vd, Hed hed, Hcd hcd, PPU ppu, DX dx, DuctChangeoverDHCW changeover) Season(FlowPressData flows, TempHumidData c, bool heating)
 		{
-			double qs = flows.SupplyFlow, qe = kind == 3 ? 0 : flows.ExhaustFlow;
+			double qs = flows.SupplyFlow, qe = kind == (int)AhuType.Supply ? 0 : flows.ExhaustFlow;
 			double internalS = InternalPressure * Math.Pow(qs / Nominal, 2), internalE = InternalPressure * Math.Pow(qe / Nominal, 2);
 			double powerS = qs / 3600 * (flows.SupplyPress + internalS) / FanEfficiency;
 			double powerE = qe / 3600 * (flows.ExhaustPress + internalE) / FanEfficiency;
@@ -202,12 +202,12 @@ namespace AKompakt.Classes
 				SupplyPressDrop = Math.Round(internalS / 2), ExhaustPressDrop = Math.Round(internalE / 2),
 				SupplyAirFaceVelocity = Math.Round(2.5 * qs / Nominal, 2), ExhaustAirFaceVelocity = Math.Round(2.5 * qe / Nominal, 2),
 				SupplyTempEfficiency = eta * 100, SupplyDryTempEfficiency = eta * 100, BalancedEfficiency = eta * 100,
-				SupplyHumEfficiency = kind == 1 || kind == 5 ? 60 : 0, SupplyEnergyRecovery = Math.Round(Math.Abs(sensible), 2),
+				SupplyHumEfficiency = kind == (int)AhuType.Rotary || kind == (int)AhuType.RHP ? 60 : 0, SupplyEnergyRecovery = Math.Round(Math.Abs(sensible), 2),
 				SensibleHeat = Math.Round(Math.Abs(sensible), 2), LatentHeat = 0, TotalHeat = Math.Round(Math.Abs(sensible), 2),
 				OACF = 1,
 			};
 			double air = 1.2 * qs / 3600, coilInlet = afterHrs;
-			if (kind == 5)
+			if (kind == (int)AhuType.RHP)
 			{
 				// The heat pump brings the air from the rotor towards the set point, up to a 15 K lift at the nominal flow.
 				double capacity = Math.Min(air * Math.Abs(c.SetPointTemp - afterHrs), 1.2 * Nominal / 3600 * 15);
