@@ -11,19 +11,19 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
         /// </summary>
         public static double CalculateAbsoluteHumidityOfIntersectionPoint(double controlEnthalpy, LineEquation2D line)
         {
-            double leftAbsoluteHumidity, rightAbsoluteHumidity;
+            double leftTemperature, rightTemperature;
 
             if(line.X1 > line.X2)
             {
-                rightAbsoluteHumidity = line.X1;
-                leftAbsoluteHumidity= line.X2;
+                rightTemperature = line.X1;
+                leftTemperature= line.X2;
             }
             else
             {
-                rightAbsoluteHumidity = line.X2;
-                leftAbsoluteHumidity = line.X1;
+                rightTemperature = line.X2;
+                leftTemperature = line.X1;
             }
-            double controlTemperature = (rightAbsoluteHumidity + leftAbsoluteHumidity)/2;
+            double controlTemperature = (rightTemperature + leftTemperature)/2;
             double controlAbsoluteHumidity = line.GetValueOfLineFunction(controlTemperature);
             double calculationEnthalpy = Physics.CalculateEnthalpyByAH(controlAbsoluteHumidity, controlTemperature);
 
@@ -33,13 +33,13 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
             {
                 if(calculationEnthalpy < controlEnthalpy - 0.1)
                 {
-                    leftAbsoluteHumidity = controlTemperature;
+                    leftTemperature = controlTemperature;
                 } 
                 else 
                 {
-                    rightAbsoluteHumidity = controlTemperature;
+                    rightTemperature = controlTemperature;
                 }
-                controlTemperature = (leftAbsoluteHumidity + rightAbsoluteHumidity)/2;
+                controlTemperature = (leftTemperature + rightTemperature)/2;
                 controlAbsoluteHumidity = line.GetValueOfLineFunction(controlTemperature);
                 calculationEnthalpy = Physics.CalculateEnthalpyByAH(controlAbsoluteHumidity, controlTemperature);
                 loopStopper++;
