@@ -207,8 +207,8 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
             // 2. To calculate temperature parameters for heating up at condensation zone without any mistakes
             double relativeHumidity = FirstCriticalPointRelativeHumidity;
 
-            double leftAbsoluteHumidity;
-            double rightAbsoluteHumidity;
+            double point1Temperature;
+            double point1AbsoluteHumidity;
             double absoluteHumidity = 0;
             double controlledEnthalpy = 0;
 
@@ -220,22 +220,20 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
             // once the bisected point is above 99.8 % relative humidity.
             for(;relativeHumidity < 100; relativeHumidity++)
             {
-                // The names say absolute humidity, but the left values hold temperatures and the
-                // right values hold absolute humidities.
-                leftAbsoluteHumidity = InputTemperature.H;
-                rightAbsoluteHumidity = Physics.CalculateAbsoluteHumidity(100, InputTemperature.H);
+                point1Temperature = InputTemperature.H;
+                point1AbsoluteHumidity = Physics.CalculateAbsoluteHumidity(100, InputTemperature.H);
 
-                double rightAbsoluteHumidityOfPreviousIteration = Physics.CalculateAbsoluteHumidity(relativeHumidity, InputTemperature.C);
-                double leftAbsoluteHumidityOfPreviousIteration = InputTemperature.C;
+                double point2AbsoluteHumidity = Physics.CalculateAbsoluteHumidity(relativeHumidity, InputTemperature.C);
+                double point2Temperature = InputTemperature.C;
 
-                double controlTemperature = (leftAbsoluteHumidity + leftAbsoluteHumidityOfPreviousIteration) / 2;
+                double controlTemperature = (point1Temperature + point2Temperature) / 2;
                 absoluteHumidity = LineEquation2D.CalculateValueFromLineEquation(
-                    rightAbsoluteHumidity, leftAbsoluteHumidity, rightAbsoluteHumidityOfPreviousIteration, leftAbsoluteHumidityOfPreviousIteration, controlTemperature);
+                    point1AbsoluteHumidity, point1Temperature, point2AbsoluteHumidity, point2Temperature, controlTemperature);
                 controlledEnthalpy = Physics.CalculateEnthalpyByRH(relativeHumidity, InputTemperature.C) - Physics.CalculateEnthalpyByAH(absoluteHumidity, controlTemperature);
                 
                 while ((1.01 * controlEnthalpy * MassFlow.H < controlledEnthalpy * MassFlow.C) || (0.99 * controlEnthalpy * MassFlow.H > controlledEnthalpy * MassFlow.C))
                 {
-                    absoluteHumidity = LineEquation2D.CalculateValueFromLineEquation(rightAbsoluteHumidity, leftAbsoluteHumidity, rightAbsoluteHumidityOfPreviousIteration, leftAbsoluteHumidityOfPreviousIteration, controlTemperature);
+                    absoluteHumidity = LineEquation2D.CalculateValueFromLineEquation(point1AbsoluteHumidity, point1Temperature, point2AbsoluteHumidity, point2Temperature, controlTemperature);
                     controlledEnthalpy = Physics.CalculateEnthalpyByRH(relativeHumidity, InputTemperature.C) - Physics.CalculateEnthalpyByAH(absoluteHumidity, controlTemperature);
                     // This exit ignores the mass flows, unlike the loop condition, so it can stop
                     // the search earlier than the weighted test would.
@@ -243,15 +241,15 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
 
                     if (1.01 * controlEnthalpy * MassFlow.H < controlledEnthalpy * MassFlow.C) 
                     {
-                        leftAbsoluteHumidity = controlTemperature;
-                        rightAbsoluteHumidity = absoluteHumidity;
-                        controlTemperature = (leftAbsoluteHumidity + leftAbsoluteHumidityOfPreviousIteration) / 2;
+                        point1Temperature = controlTemperature;
+                        point1AbsoluteHumidity = absoluteHumidity;
+                        controlTemperature = (point1Temperature + point2Temperature) / 2;
                     }
                     else if (0.99 * controlEnthalpy * MassFlow.H > controlledEnthalpy * MassFlow.C) 
                     {
-                        leftAbsoluteHumidityOfPreviousIteration = controlTemperature;
-                        rightAbsoluteHumidityOfPreviousIteration = absoluteHumidity;
-                        controlTemperature = (leftAbsoluteHumidity + leftAbsoluteHumidityOfPreviousIteration) / 2;
+                        point2Temperature = controlTemperature;
+                        point2AbsoluteHumidity = absoluteHumidity;
+                        controlTemperature = (point1Temperature + point2Temperature) / 2;
                     }
                     loopStopper++;
                     // Mensi vlastni jistota, at mi nezustane program v nekonecne smycce
