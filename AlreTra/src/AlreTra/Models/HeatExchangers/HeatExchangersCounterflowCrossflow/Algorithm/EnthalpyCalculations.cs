@@ -140,11 +140,11 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
 
                 // Dry-air share of the cooled mass flow. Absolute humidity is per mille, hence the
                 // division by 1000.
-                var density = MassFlow.C / ((InputAbsoluteHumidity.C / 1000) + 1);
+                var dryAirMassFlow = MassFlow.C / ((InputAbsoluteHumidity.C / 1000) + 1);
 
                 // Condensed water is the moisture above saturation times the dry-air flow, in the
                 // same time units as MassFlow.
-                Condensation.C = ((ah - OutputAbsoluteHumidity.C) / 1000) * density;
+                Condensation.C = ((ah - OutputAbsoluteHumidity.C) / 1000) * dryAirMassFlow;
             }
         }
     }
