@@ -6,7 +6,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersCounterflowCrossflow.Algor
         {
             // Uses a fixed density of 1.2047 for a standard airflow. For example, 1000 gives
             // 1204.7.
-            return  standardAirFlow * 1.2047;
+            return standardAirFlow * AirflowForAnyTemperature.StandardAirDensity;
         }
 
         public static double CalculateMassAirFlow(double airFlow, double airDensity)
