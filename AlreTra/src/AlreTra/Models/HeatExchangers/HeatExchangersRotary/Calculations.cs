@@ -110,21 +110,21 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
         {
             _tech = tech;
             Season = season;
-            Season season1;
+            Season seasonConditions;
             // In winter the supply stream is H and the extract stream is C.
             if (season == "winter")
             {
-                season1 = input.Seasons.Winter;
-                StandardAirflow = new HC(season1.Supply.StandardAirflow, season1.Extract.StandardAirflow);
-                InputTemperature = new HC(season1.Supply.Temperature, season1.Extract.Temperature);
-                InputRelativeHumidity = new HC(season1.Supply.RelativeHumidity, season1.Extract.RelativeHumidity);
+                seasonConditions = input.Seasons.Winter;
+                StandardAirflow = new HC(seasonConditions.Supply.StandardAirflow, seasonConditions.Extract.StandardAirflow);
+                InputTemperature = new HC(seasonConditions.Supply.Temperature, seasonConditions.Extract.Temperature);
+                InputRelativeHumidity = new HC(seasonConditions.Supply.RelativeHumidity, seasonConditions.Extract.RelativeHumidity);
             }
             else if (season == "summer")
             {
-                season1 = input.Seasons.Summer;
-                StandardAirflow = new HC(season1.Extract.StandardAirflow, season1.Supply.StandardAirflow);
-                InputTemperature = new HC(season1.Extract.Temperature, season1.Supply.Temperature);
-                InputRelativeHumidity = new HC(season1.Extract.RelativeHumidity, season1.Supply.RelativeHumidity);
+                seasonConditions = input.Seasons.Summer;
+                StandardAirflow = new HC(seasonConditions.Extract.StandardAirflow, seasonConditions.Supply.StandardAirflow);
+                InputTemperature = new HC(seasonConditions.Extract.Temperature, seasonConditions.Supply.Temperature);
+                InputRelativeHumidity = new HC(seasonConditions.Extract.RelativeHumidity, seasonConditions.Supply.RelativeHumidity);
             }
             RotorDiameter = tech.rotor_diameter;
 
@@ -227,10 +227,10 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
             if (OutputRelativeHumidity.H > 100)
             {
                 OutputRelativeHumidity.H = 100;
-                var t = new IntersectionPoint(
+                var intersectionPoint = new IntersectionPoint(
                     OutputEnthalpy.H, InputAbsoluteHumidity.H, OutputAbsoluteHumidity.H);
-                OutputAbsoluteHumidity.H = t.AbsoluteHumidityIntersectionPoint;
-                OutputTemperature.H = t.TemperatureIntersectionPoint;
+                OutputAbsoluteHumidity.H = intersectionPoint.AbsoluteHumidityIntersectionPoint;
+                OutputTemperature.H = intersectionPoint.TemperatureIntersectionPoint;
             }
         }
 
@@ -257,10 +257,10 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
             if (OutputRelativeHumidity.C > 100)
             {
                 OutputRelativeHumidity.C = 100;
-                var t = new IntersectionPoint(
+                var intersectionPoint = new IntersectionPoint(
                     OutputEnthalpy.C, InputAbsoluteHumidity.H, InputAbsoluteHumidity.C);
-                OutputAbsoluteHumidity.C = t.AbsoluteHumidityIntersectionPoint;
-                OutputTemperature.C = t.TemperatureIntersectionPoint;
+                OutputAbsoluteHumidity.C = intersectionPoint.AbsoluteHumidityIntersectionPoint;
+                OutputTemperature.C = intersectionPoint.TemperatureIntersectionPoint;
                 RecoveryOfMoisture.C = ((OutputAbsoluteHumidity.C - InputAbsoluteHumidity.C) / 1000) * InputMassflowOfDryAir.C;
 
                 // When C saturates and H is below 99 %, the moisture lost by C is pushed into H so
@@ -276,8 +276,8 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
         private void UpdateWetProcess_H_ParametersOfTempAndAbsHum()
         {
             // Difference between moisture given by C and moisture taken by H, in g/kg.
-            var n = InputAbsoluteHumidity.C - OutputAbsoluteHumidity.C - (OutputAbsoluteHumidity.H - InputAbsoluteHumidity.H);
-            OutputAbsoluteHumidity.H = OutputAbsoluteHumidity.H + n;
+            var moistureDifference = InputAbsoluteHumidity.C - OutputAbsoluteHumidity.C - (OutputAbsoluteHumidity.H - InputAbsoluteHumidity.H);
+            OutputAbsoluteHumidity.H = OutputAbsoluteHumidity.H + moistureDifference;
             var enthalpyFunction = new CoefficientsOfConstEnthalpyFunction(OutputEnthalpy.H);
             OutputTemperature.H = enthalpyFunction.CalculateTemperature(OutputAbsoluteHumidity.H);
             OutputRelativeHumidity.H = Support.Physics.CalculateRelativeHumidity(OutputAbsoluteHumidity.H, OutputTemperature.H);
@@ -287,10 +287,10 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
             if (OutputRelativeHumidity.H > 100)
             {
                 OutputRelativeHumidity.H = 100;
-                var t = new IntersectionPoint(
+                var intersectionPoint = new IntersectionPoint(
                     OutputEnthalpy.H, InputAbsoluteHumidity.H, OutputAbsoluteHumidity.H);
-                OutputAbsoluteHumidity.H = t.AbsoluteHumidityIntersectionPoint;
-                OutputTemperature.H = t.TemperatureIntersectionPoint;
+                OutputAbsoluteHumidity.H = intersectionPoint.AbsoluteHumidityIntersectionPoint;
+                OutputTemperature.H = intersectionPoint.TemperatureIntersectionPoint;
                 RecoveryOfMoisture.H = ((OutputAbsoluteHumidity.H - InputAbsoluteHumidity.H) / 1000) * InputMassflowOfDryAir.H;
             }
         }
@@ -523,7 +523,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
         {
             var result = false;
 
-            var t = Support.Physics.CalculateAbsoluteHumidity(100, InputTemperature.H);
+            var saturatedAbsoluteHumidityH = Support.Physics.CalculateAbsoluteHumidity(100, InputTemperature.H);
             // Stored for use in Calculate_H_EnthalpyWetProcess as the ratio of saturation
             // humidities at the two inlet temperatures.
             this.FirstCriticalPointRelativeHumidity = Support.Physics.CalculateAbsoluteHumidity(100, InputTemperature.H) /
@@ -531,7 +531,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
 
             // Condensation is assumed in winter when the C inlet holds more water than the H stream
             // could hold saturated at its inlet temperature.
-            if (Season == "winter" && InputAbsoluteHumidity.C > t)
+            if (Season == "winter" && InputAbsoluteHumidity.C > saturatedAbsoluteHumidityH)
             {
                 result = true;
             }
@@ -696,26 +696,26 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
         /// </summary>
         private void CalculateIntersectionPoint()
         {
-            double DRes;
+            double relativeHumidity;
 
             int counter = 0;
 
             AbsoluteHumidityIntersectionPoint = (leftBorder + rightBorder) / 2;
             TemperatureIntersectionPoint = enthalpyFunction.CalculateTemperature(AbsoluteHumidityIntersectionPoint);
-            DRes = Support.Physics.CalculateRelativeHumidity(
+            relativeHumidity = Support.Physics.CalculateRelativeHumidity(
                 AbsoluteHumidityIntersectionPoint, TemperatureIntersectionPoint);
             do
             {
                 AbsoluteHumidityIntersectionPoint = (leftBorder + rightBorder) / 2;
                 TemperatureIntersectionPoint = enthalpyFunction.CalculateTemperature(AbsoluteHumidityIntersectionPoint);
-                DRes = Support.Physics.CalculateRelativeHumidity(
+                relativeHumidity = Support.Physics.CalculateRelativeHumidity(
                     AbsoluteHumidityIntersectionPoint, TemperatureIntersectionPoint);
 
-                if (DRes < _MinBorderOfRelativeHumidity)
+                if (relativeHumidity < _MinBorderOfRelativeHumidity)
                 {
                     leftBorder = AbsoluteHumidityIntersectionPoint;
                 }
-                else if (DRes > 100)
+                else if (relativeHumidity > 100)
                 {
                     rightBorder = AbsoluteHumidityIntersectionPoint;
                 }
@@ -723,7 +723,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
                 counter++;
                 if (counter > 1000) throw new Exception("heat_exchanger_intersection_loop");
 
-            } while (DRes < _MinBorderOfRelativeHumidity || DRes > 100);
+            } while (relativeHumidity < _MinBorderOfRelativeHumidity || relativeHumidity > 100);
         }
     }
 }
