@@ -14,8 +14,7 @@ namespace AlreTra.Models.Support
 
             char[] charSeparators = new char[] { ',' };
 
-            double[] result = Array.ConvertAll(str.Split(charSeparators), item => Double.Parse(item));
-            return result;
+            return Array.ConvertAll(str.Split(charSeparators), item => Double.Parse(item));
 
         }
         /// <summary>
@@ -67,16 +66,13 @@ namespace AlreTra.Models.Support
         /// <returns></returns>
         public static string GetFilterSizeType(string filter)
         {
-            string filterType;
-
-            filterType = filter switch
+            return filter switch
             {
                 "g4_panel" => "filter_length_panel",
                 "g4_bag_short" or "f5_bag_short" => "filter_length_short",
                 "g4_bag_long" or "f5_bag_long" or "f7_bag_long" or "f9_bag_long" or "hepa_11" or "hepa_13" => "filter_length_long",
                 _ => null,
             };
-            return filterType;
         }
     }
 }

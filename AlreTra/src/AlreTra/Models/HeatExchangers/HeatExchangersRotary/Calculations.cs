@@ -339,8 +339,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
                     (InputRelativeHumidity.C - FirstCriticalPointRelativeHumidity) / (100 - FirstCriticalPointRelativeHumidity));
 
                 // Half of the moisture share of the H inlet enthalpy is taken off the gain.
-                var tempEnthalpy = (InputEnthalpy.H - t1Point) / 2;
-                dh -= tempEnthalpy;
+                dh -= (InputEnthalpy.H - t1Point) / 2;
             }
 
             OutputEnthalpy.H = dh + InputEnthalpy.H;

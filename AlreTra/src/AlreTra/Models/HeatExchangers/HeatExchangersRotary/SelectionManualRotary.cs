@@ -15,9 +15,8 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotary
 
             using (DatabaseConnection db = new DatabaseConnection())
             {
-                var objects = db.heat_exchangers_rotary;
                 // The first row whose tech_sku matches is used; a missing SKU throws.
-                var technical = objects.FirstOrDefault(h => h.tech_sku == input.TechSku);
+                var technical = db.heat_exchangers_rotary.FirstOrDefault(h => h.tech_sku == input.TechSku);
                 if (technical == null)
                 {
                     throw new Exception("tech_sku_not_found_heat_exchanger_rotary");

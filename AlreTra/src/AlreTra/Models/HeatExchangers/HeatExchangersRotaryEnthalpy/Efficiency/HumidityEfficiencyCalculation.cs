@@ -52,9 +52,7 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotaryEnthalpy.Efficiency
             double inputAbsoluteHumidityAirFlow1,
             double inputAbsoluteHumidityAirFlow2)
         {
-            double outputAbsoluteHumidity = humidityEfficiencyAirFlow1 / 100 * (inputAbsoluteHumidityAirFlow2 - inputAbsoluteHumidityAirFlow1) + inputAbsoluteHumidityAirFlow1;
-
-            return outputAbsoluteHumidity;
+            return humidityEfficiencyAirFlow1 / 100 * (inputAbsoluteHumidityAirFlow2 - inputAbsoluteHumidityAirFlow1) + inputAbsoluteHumidityAirFlow1;
         }
 
         /// <summary>

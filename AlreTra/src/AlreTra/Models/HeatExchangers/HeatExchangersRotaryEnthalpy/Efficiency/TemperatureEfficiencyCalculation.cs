@@ -55,15 +55,12 @@ namespace AlreTra.Models.HeatExchangers.HeatExchangersRotaryEnthalpy.Efficiency
         {
             // This inverts the efficiency definition. For example, 75 % between −10 and 20 gives
             // 12.5.
-            double outputTemperature = temperatureEfficiencyAirFlow1 / 100 * (inputTemperatureAirFlow2 - inputTemperatureAirFlow1) + inputTemperatureAirFlow1;
-
-            return outputTemperature;
-
+            return temperatureEfficiencyAirFlow1 / 100 * (inputTemperatureAirFlow2 - inputTemperatureAirFlow1) + inputTemperatureAirFlow1;
         }
         private static void TemperatureEfficiencyValidation(double temperatureEfficiency, bool strictMode)
         {
             // The upper limit only applies in strict mode.
-            if (temperatureEfficiency < 0 || (temperatureEfficiency > 100 && strictMode == true))
+            if (temperatureEfficiency < 0 || (temperatureEfficiency > 100 && strictMode))
             {
                 throw new Exception("heat_exchanger_input_temperature_efficiency");
             }
