@@ -71,22 +71,22 @@ namespace AlreTra.Models.Support
         public static double CalculateWetBulbTemperature(double controlEnthalpy, double controlTemperature)
         {
             if (controlEnthalpy >= CalculateEnthalpyByRH(100, controlTemperature)) return controlTemperature;
-            double uou = controlTemperature;
+            double upperTemperature = controlTemperature;
             // Kept just above -50 so the saturation pressure call stays inside its valid range.
-            double ucu = -49;
-            double usu = (uou + ucu) / 2;
-            double output = CalculateEnthalpyByRH(100, usu);
+            double lowerTemperature = -49;
+            double middleTemperature = (upperTemperature + lowerTemperature) / 2;
+            double output = CalculateEnthalpyByRH(100, middleTemperature);
             const double accuracy = 0.05;
             // frosting conditions
-            if (CalculateEnthalpyByRH(100, uou) < controlEnthalpy + accuracy && controlEnthalpy - accuracy < CalculateEnthalpyByRH(100, uou)) return uou;
-            if (CalculateEnthalpyByRH(100, ucu) < controlEnthalpy + accuracy && controlEnthalpy - accuracy < CalculateEnthalpyByRH(100, ucu)) return ucu;
+            if (CalculateEnthalpyByRH(100, upperTemperature) < controlEnthalpy + accuracy && controlEnthalpy - accuracy < CalculateEnthalpyByRH(100, upperTemperature)) return upperTemperature;
+            if (CalculateEnthalpyByRH(100, lowerTemperature) < controlEnthalpy + accuracy && controlEnthalpy - accuracy < CalculateEnthalpyByRH(100, lowerTemperature)) return lowerTemperature;
 
             int i = 0;
             while (output < controlEnthalpy - accuracy || output > controlEnthalpy + accuracy)
             {
-                if (output < controlEnthalpy - accuracy) { ucu = usu; } else { uou = usu; }
-                usu = (uou + ucu) / 2;
-                output = CalculateEnthalpyByRH(100, usu);
+                if (output < controlEnthalpy - accuracy) { lowerTemperature = middleTemperature; } else { upperTemperature = middleTemperature; }
+                middleTemperature = (upperTemperature + lowerTemperature) / 2;
+                output = CalculateEnthalpyByRH(100, middleTemperature);
                 i++;
                 // If the target lies outside the bracket the interval collapses without
                 // converging, so this cap turns that into an error.
@@ -95,7 +95,7 @@ namespace AlreTra.Models.Support
                     throw new Exception(StringExceptions.Common.ExchangeBulbTempLoop);
                 }
             }
-            return usu;
+            return middleTemperature;
         }
     }
 }
