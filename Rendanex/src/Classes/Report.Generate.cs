@@ -243,22 +243,22 @@ namespace Rendanex.Classes
             // comparing a null string with "" does not throw.
             if ((ProjectDetailsView.dataContext.Number != null) & (ProjectDetailsView.dataContext.Number != ""))
             {
-                string comandToSelect = "ResultsOrderNo";
+                string commandToSelect = "ResultsOrderNo";
                 // The label follows the number type: 0 order, 1 inquiry, 2 offer. Any other value
                 // keeps the order label.
                 switch (ProjectDetailsView.dataContext.OrderInquiryOfferNo)
                 {
                     case 0:
-                        comandToSelect = "ResultsOrderNo";
+                        commandToSelect = "ResultsOrderNo";
                         break;
                     case 1:
-                        comandToSelect = "ResultsInquiryNo";
+                        commandToSelect = "ResultsInquiryNo";
                         break;
                     case 2:
-                        comandToSelect = "ResultsOfferNo";
+                        commandToSelect = "ResultsOfferNo";
                         break;
                 }
-                WriteTextOneColumn(tableMain, repDict[comandToSelect].ToString(), ProjectDetailsView.dataContext.Number, false, false, false);
+                WriteTextOneColumn(tableMain, repDict[commandToSelect].ToString(), ProjectDetailsView.dataContext.Number, false, false, false);
             }
             if ((ProjectDetailsView.dataContext.Customer != null) & (ProjectDetailsView.dataContext.Customer != ""))
             {
@@ -511,12 +511,12 @@ namespace Rendanex.Classes
             WriteText(tableTechnicalSpecification, repDict["repAhuPanelThickness"].ToString(), MM, (ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.PanelThickness).ToString(), "", "", "", false, false, false, false);
             WriteText(tableTechnicalSpecification, repDict["repDimensions"].ToString() + " bxhxl", MM, ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.Dimensions, "", "", "", false, false, false, false);
             WriteText(tableTechnicalSpecification, repDict["repDuctConnection"].ToString(), MM, ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.DuctConnection, "", "", "", false, false, false, false);
-            string dimentions;
+            string filterDimensions;
             // One dimension is shown when supply and exhaust filters match; otherwise "supply /
             // exhaust".
-            dimentions = (ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsSupply == ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsExhaust) ? ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsSupply : ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsSupply + " / " + ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsExhaust;
+            filterDimensions = (ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsSupply == ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsExhaust) ? ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsSupply : ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsSupply + " / " + ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.FilterDimensionsExhaust;
 
-            WriteText(tableTechnicalSpecification, repDict["repFilterDimensions"].ToString() + " bxhxl", MM, dimentions, "", "", "", false, false, false, false);
+            WriteText(tableTechnicalSpecification, repDict["repFilterDimensions"].ToString() + " bxhxl", MM, filterDimensions, "", "", "", false, false, false, false);
             WriteText(tableTechnicalSpecification, repDict["repAhuMass"].ToString(), KG, (ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.Mass).ToString(), "", "", "", false, false, false, false);
             WriteText(tableTechnicalSpecification, repDict["repAhuMaxCurrent"].ToString(), A, (ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.MaxCurrent).RoundAndFormat(1, null, DecimalDisplay.Fixed), "", "", "", false, false, false, false);
             WriteText(tableTechnicalSpecification, repDict["repAhuSupplyVoltage"].ToString(), V, ProjectDetailsView.dataContext.SelectUnitData.AhuGeneralData.SupplyVoltage, "", "", "", false, false, false, false);
@@ -1257,7 +1257,7 @@ namespace Rendanex.Classes
             else
                 XamlExporter.Export(AhuListView.dataContext.AhuPlotModel, "tmpchart.xaml", 600, 255);
 
-            InlineUIContainer ic = new InlineUIContainer();
+            InlineUIContainer chartContainer = new InlineUIContainer();
             Canvas myCanvas = new Canvas();
 
             // The chart canvas is read back from "tmpchart.xaml" in the working directory, as
@@ -1269,20 +1269,19 @@ namespace Rendanex.Classes
             // 608 equals the second column of tablePlot, so the chart fills the cell next to the
             // 50-wide seasons image.
             myCanvas.Width = 608;
-            ic.Child = myCanvas;
+            chartContainer.Child = myCanvas;
 
-            InlineUIContainer ic2 = new InlineUIContainer();
-            var temp = System.Windows.Markup.XamlReader.Load(new System.Xml.XmlTextReader(System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/seasons.xaml")).Stream));
-            DrawingImage temp2 = (DrawingImage)temp;
+            InlineUIContainer seasonsContainer = new InlineUIContainer();
+            DrawingImage seasonsImage = (DrawingImage)System.Windows.Markup.XamlReader.Load(new System.Xml.XmlTextReader(System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/seasons.xaml")).Stream));
 
-            System.Windows.Controls.Image img = new System.Windows.Controls.Image() { Source = temp2 };
+            System.Windows.Controls.Image img = new System.Windows.Controls.Image() { Source = seasonsImage };
             img.Width = 50;
-            ic2.Child = img;
+            seasonsContainer.Child = img;
 
             tablePlot.RowGroups[0].Rows.Add(new System.Windows.Documents.TableRow());
             tableRow = tablePlot.RowGroups[0].Rows[tablePlot.RowGroups[0].Rows.Count - 1];
-            tableRow.Cells.Add(new System.Windows.Documents.TableCell(new System.Windows.Documents.Paragraph(ic2)));
-            tableRow.Cells.Add(new System.Windows.Documents.TableCell(new System.Windows.Documents.Paragraph(ic)));
+            tableRow.Cells.Add(new System.Windows.Documents.TableCell(new System.Windows.Documents.Paragraph(seasonsContainer)));
+            tableRow.Cells.Add(new System.Windows.Documents.TableCell(new System.Windows.Documents.Paragraph(chartContainer)));
 
             // The plot table is wrapped in a non-wrapping Figure inside a KeepTogether paragraph,
             // so the heading, seasons image and chart move to the next page as one piece and are
@@ -1304,15 +1303,15 @@ namespace Rendanex.Classes
 
             Table tableSpecificationHeader = GenerateTable(0, new int[] { 660 });
             Table tableSpecification = GenerateTable(0, new int[] { 25, 395, 70, 70, 100 });
-            bool anex = false;
+            bool annex = false;
             // The annex is built only when the specification setting is on and at least one
-            // accessory or control panel exists. Otherwise anex stays false and no extra page is
+            // accessory or control panel exists. Otherwise annex stays false and no extra page is
             // added.
             if (Properties.Settings.Default.Specification)
             {
                 if (isThereHcdisHeater || isItDuctWaterHeater || (isThereHcdisHeaterCooler && isThereValveOrPump) || isItDuctCooler || isSilencers || AhuListView.dataContext.IsCheckedControllerC41 || AhuListView.dataContext.IsCheckedControllerC51 || AhuListView.dataContext.IsCheckedControllerC62 || AhuListView.dataContext.IsCheckedControllerC61)
                 {
-                    anex = true;
+                    annex = true;
                     tableSpecificationHeader.RowGroups[0].Rows.Add(new System.Windows.Documents.TableRow());
                     TableRow specificationHeaderRow = tableSpecificationHeader.RowGroups[0].Rows[tableSpecificationHeader.RowGroups[0].Rows.Count - 1];
                     AddNewCell(specificationHeaderRow, repDict["repVentilationEquipmentInstallationSpecification"].ToString() + " " + DateTime.Now.ToShortDateString(), 0, false, true, false, false);
@@ -1429,26 +1428,26 @@ namespace Rendanex.Classes
             document.Blocks.Add(plotParagraph);
             document.Blocks.Add(tableInternetAddress);
 
-            if (anex)
+            if (annex)
             {
                 // The specification starts on a new page.
-                Section anaxes = new Section() { BreakPageBefore = true };
-                anaxes.Blocks.Add(tableSpecificationHeader);
-                anaxes.Blocks.Add(tableSpecification);
+                Section annexSection = new Section() { BreakPageBefore = true };
+                annexSection.Blocks.Add(tableSpecificationHeader);
+                annexSection.Blocks.Add(tableSpecification);
 
-                document.Blocks.Add(anaxes);
+                document.Blocks.Add(annexSection);
             }
 
             // The paginator is created from the finished document before the XPS objects are
             // closed. The PDF is made from this paginator.
-            ReportPaginator paginatorPackage2 = new ReportPaginator(document);
+            ReportPaginator paginator = new ReportPaginator(document);
 
             xpsDocument.Close();
             xpsPackage.Close();
             xpsMemoryStream.Close();
 
             PdfCreatingHelper pdfCreatingHelper = new PdfCreatingHelper();
-            pdfCreatingHelper.CreateOpenOrSavePDF(paginatorPackage2, ProjectDetailsView.dataContext.ReportData.AhuCode, saveFile, showPdf, "");
+            pdfCreatingHelper.CreateOpenOrSavePDF(paginator, ProjectDetailsView.dataContext.ReportData.AhuCode, saveFile, showPdf, "");
             // The PDF helper's file name is kept so it can be used after this call.
             pdfFileName = pdfCreatingHelper.fileName;
         }
