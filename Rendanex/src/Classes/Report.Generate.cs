@@ -234,7 +234,7 @@ namespace Rendanex.Classes
             // With 67.2 on each side, the usable width is 793.7 - 134.4 = 659.3. The main table's
             // single 655 column and the other column sets (up to 660) are sized to that width. The
             // 130 top margin leaves room above the content.
-            document.PagePadding = new Thickness(67.2, 130, 67.2, 74);
+            document.PagePadding = new Thickness(LEFT_SIDE_EDGE, 130, LEFT_SIDE_EDGE, 74);
 
             Table tableMain = GenerateTable(5, new int[] { 655 });
 
