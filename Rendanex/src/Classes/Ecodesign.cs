@@ -93,55 +93,55 @@ namespace Rendanex.Classes
             // values give better classes, and each bound is strict: -42 gives "A", -34 gives "B",
             // and any value of 0 or more stays "G".
             double _sec = ((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).Sec[1];
-            var temp = "G";
+            var secClass = "G";
             if (_sec < -42) //A+ A B C D E F G
             {
-                temp = "A+";
+                secClass = "A+";
             }
             else if (_sec < -34)
             {
-                temp = "A";
+                secClass = "A";
             }
             else if (_sec < -26)
             {
-                temp = "B";
+                secClass = "B";
             }
             else if (_sec < -23)
             {
-                temp = "C";
+                secClass = "C";
             }
             else if (_sec < -20)
             {
-                temp = "D";
+                secClass = "D";
             }
             else if (_sec < -10)
             {
-                temp = "E";
+                secClass = "E";
             }
             else if (_sec < 0)
             {
-                temp = "F";
+                secClass = "F";
             }
-            WriteText("SecClass", temp);
+            WriteText("SecClass", secClass);
             
             WriteText("EcoTypology", ProjectDetailsView.dataContext.ReportData.Typology == Typology.Bidirectional ? dictNew["EcoBidirectional"].ToString() : dictNew["EcoUnidirectional"].ToString());
             WriteText("EcoDriveType", ProjectDetailsView.dataContext.ReportData.DriveType == AKompakt.Enums.DriveType.Multispeed ? dictNew["EcoMultispeedDrive"].ToString() : dictNew["EcoVariablespeedDrive"].ToString());
 
             // Any HRS type not listed here leaves the value text empty.
-            string tempS="";
+            string hrsSystem="";
             switch (((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).RendanexHrsType)
             {
                 case RendanexHrsType.Recuperative:
-                    tempS = dictNew["EcoRecuperativeSystem"].ToString();
+                    hrsSystem = dictNew["EcoRecuperativeSystem"].ToString();
                     break;
                 case RendanexHrsType.Regenerative:
-                    tempS = dictNew["EcoRegenerativeSystem"].ToString();
+                    hrsSystem = dictNew["EcoRegenerativeSystem"].ToString();
                     break;
                 case RendanexHrsType.None:
-                    tempS = dictNew["EcoNoneSystem"].ToString();
+                    hrsSystem = dictNew["EcoNoneSystem"].ToString();
                     break;
             }
-            WriteText("EcoHeatRecovSystem", tempS);            
+            WriteText("EcoHeatRecovSystem", hrsSystem);            
             WriteText("EcoThermalEfficiency", isUnit ? dictNew["EcoNotapplicable"].ToString() : $"{NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).ThermalEfficiency)} %");
             WriteText("EcoMaxFlowRate", $"{NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).MaxFlowRate)}{M3_H}");
             WriteText("EcoFanDriveElPower", $"{NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).PowerMaxFlowRate)} W");
@@ -200,11 +200,11 @@ namespace Rendanex.Classes
             firstRow.Cells[2].RowSpan = table.RowGroups[0].Rows.Count;
             fd.Blocks.Add(table);
 
-            DocumentPaginator pag = new EcodesignPaginator(fd);
+            DocumentPaginator paginator = new EcodesignPaginator(fd);
             
             PdfCreatingHelper creator = new PdfCreatingHelper();
             // The last flag is the inverse of isSticker.
-            creator.CreateOpenOrSavePDF(pag, ProjectDetailsView.dataContext.ReportData.AhuCode, false, !isSticker, saveFilePath);
+            creator.CreateOpenOrSavePDF(paginator, ProjectDetailsView.dataContext.ReportData.AhuCode, false, !isSticker, saveFilePath);
         }
 
         void WriteNote(string text)
@@ -312,15 +312,15 @@ namespace Rendanex.Classes
                     // the page and pass 1 on the full width. For pass 0 the logo x is Width -
                     // 190.6 and the rule runs from 67 to Width/2 - 230. For pass 1 the logo x is
                     // Width/2 - 190.6 and the rule runs from Width/2 + 67 to Width - 230.
-                    for (byte thickness = 0; thickness <= 1; thickness++)
+                    for (byte pass = 0; pass <= 1; pass++)
                     {
                         // Adding line below
 
                         var line = new Pen(new SolidColorBrush(Color.FromArgb(255, 26, 80, 154)), 1);
                         // The logo is drawn 157 wide and 32 high, with its top 24.8 above the rule
                         // at y 58.
-                        context.DrawImage(imgdrawing, new Rect(page.Size.Width / (thickness + 1) - 185.0 - 5.6, 33.6, 165.0 - 8.0, 32));
-                        context.DrawLine(line, new Point(page.Size.Width * thickness / (thickness + 1) + 67.0, 58), new Point(page.Size.Width / (2 - thickness) - 230.0, 58));
+                        context.DrawImage(imgdrawing, new Rect(page.Size.Width / (pass + 1) - 185.0 - 5.6, 33.6, 165.0 - 8.0, 32));
+                        context.DrawLine(line, new Point(page.Size.Width * pass / (pass + 1) + 67.0, 58), new Point(page.Size.Width / (2 - pass) - 230.0, 58));
                     }
 
                 }
@@ -340,16 +340,16 @@ namespace Rendanex.Classes
                     // The footer uses the same two passes. With Width 1122, pass 0 draws the line
                     // from 67 to 527 and pass 1 draws it from 628 to 1088, with the text starting
                     // at each line's left end.
-                    for (byte thickness = 0; thickness <= 1; thickness++)
+                    for (byte pass = 0; pass <= 1; pass++)
                     {
                         // Adding line below
 
                         var line = new Pen(Brushes.Black, 1);
-                        var x = page.Size.Width * thickness / (thickness + 1) + 67.0;
+                        var x = page.Size.Width * pass / (pass + 1) + 67.0;
 
                         // The footer sits at Height - 47, which is inside the 40-unit bottom
                         // padding of the flow document, so it does not overlap the table content.
-                        context.DrawLine(line, new Point(x, page.Size.Height - 47), new Point(page.Size.Width / (2 - thickness) - 34.0, page.Size.Height - 47));
+                        context.DrawLine(line, new Point(x, page.Size.Height - 47), new Point(page.Size.Width / (2 - pass) - 34.0, page.Size.Height - 47));
 
                         context.DrawText(text, new Point(x, page.Size.Height - 45));
 
