@@ -70,7 +70,7 @@ namespace Rendanex.Classes
 
         public EcodesignNRVU(bool isSticker, bool isC62ForSticker, string saveFilePath)
         {
-            bool isBidirectional = ProjectDetailsView.dataContext.SelectUnitData.AhuOptionsData.AhuType == AhuType.Supply;
+            bool isUnidirectional = ProjectDetailsView.dataContext.SelectUnitData.AhuOptionsData.AhuType == AhuType.Supply;
             // Nothing is built or saved for class B units, so callers get no PDF in that case.
             if (ProjectDetailsView.dataContext.SelectUnitData.AhuOptionsData.AhuClass == AhuClass.B) return;
 
@@ -131,7 +131,7 @@ namespace Rendanex.Classes
             // x holds the heat-recovery text first and is later reused for the balanced efficiency
             // value.
             var x = "";
-            WriteText("", dictNew[isBidirectional ? "EcoUnidirectional" : "EcoBidirectional"].ToString(), " ", " ", " ", _columnSpanSecondColumn: 2);
+            WriteText("", dictNew[isUnidirectional ? "EcoUnidirectional" : "EcoBidirectional"].ToString(), " ", " ", " ", _columnSpanSecondColumn: 2);
 
             switch (ProjectDetailsView.dataContext.SelectUnitData.AhuOptionsData.AhuType)
             {
@@ -150,13 +150,13 @@ namespace Rendanex.Classes
             WriteText(dictNew["repTypeOfHRS"].ToString(), x, " ", " ", " ", _columnSpanSecondColumn: 3);
 
             bool complains;
-            var winterYes = "";
-            var winterNo = "";
-            string formatValue1;
-            string formatValue2;
-            string Limit;
-            string Efficiency;
-            string Seff;
+            var minimumFanEfficiency = "";
+            var minimumHrsEfficiency = "";
+            string ventComponentsPressureDrop;
+            string effectivePowerInput;
+            string sfpInt;
+            string sfpIntLimit;
+            string fanStaticEfficiency;
             // When winter operation is used, every season-dependent value comes from the winter
             // data; otherwise every one comes from the summer data, so the sheet never mixes the
             // two seasons.
@@ -164,55 +164,56 @@ namespace Rendanex.Classes
             {
                 // Supply and exhaust drops are added before formatting, so only the total is
                 // rounded, not each part.
-                formatValue1 = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).VentComponentPdWinterSupply +
+                ventComponentsPressureDrop = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).VentComponentPdWinterSupply +
                                   ((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).VentComponentPdWinterExhaust,
                                   0);
-                formatValue2 = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).EffectElPowerInputWinter, 2);
+                effectivePowerInput = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).EffectElPowerInputWinter, 2);
 
-                // Only one of winterYes and winterNo is filled. The other stays empty and is only
-                // read on the branch at the matching isBidirectional test further down.
-                if (isBidirectional) winterYes = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumFanEfficiencyWinter2018.ToString();
-                else winterNo = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumEfficiencyHRSWinter2018.ToString();
+                // Only one of minimumFanEfficiency and minimumHrsEfficiency is filled. The other
+                // stays empty and is only read on the branch at the matching isUnidirectional test
+                // further down.
+                if (isUnidirectional) minimumFanEfficiency = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumFanEfficiencyWinter2018.ToString();
+                else minimumHrsEfficiency = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumEfficiencyHRSWinter2018.ToString();
 
-                Limit = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintWinter, 0);
-                Efficiency = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintlimitWinter2018, 0);
+                sfpInt = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintWinter, 0);
+                sfpIntLimit = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintlimitWinter2018, 0);
                 complains = ((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).ComplainsWinter2018;
-                Seff = NumberHelpers.RoundAndFormat(ProjectDetailsView.dataContext.CalculationUnitData.WinterVd.SupplyFanStaticEfficiency, 0);
+                fanStaticEfficiency = NumberHelpers.RoundAndFormat(ProjectDetailsView.dataContext.CalculationUnitData.WinterVd.SupplyFanStaticEfficiency, 0);
                 x = NumberHelpers.RoundAndFormat(ProjectDetailsView.dataContext.CalculationUnitData.WinterHed.BalancedEfficiency, 0);
             }
             else
             {
-                formatValue1 = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).VentComponentPdSummerSupply +
+                ventComponentsPressureDrop = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).VentComponentPdSummerSupply +
                                   ((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).VentComponentPdSummerExhaust,
                                   0);
-                formatValue2 = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).EffectElPowerInputSummer, 2);
+                effectivePowerInput = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).EffectElPowerInputSummer, 2);
 
-                if (isBidirectional) winterYes = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumFanEfficiencySummer2018.ToString();
-                else winterNo = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumEfficiencyHRSSummer2018.ToString();
+                if (isUnidirectional) minimumFanEfficiency = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumFanEfficiencySummer2018.ToString();
+                else minimumHrsEfficiency = ((EuroData)ProjectDetailsView.dataContext.ReportData).MinimumEfficiencyHRSSummer2018.ToString();
 
-                Limit = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintSummer, 0);
-                Efficiency = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintlimitSummer2018, 0);
+                sfpInt = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintSummer, 0);
+                sfpIntLimit = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).SfPintlimitSummer2018, 0);
                 complains = ((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).ComplainsSummer2018;
-                Seff = NumberHelpers.RoundAndFormat(ProjectDetailsView.dataContext.CalculationUnitData.SummerVd.SupplyFanStaticEfficiency, 0);
+                fanStaticEfficiency = NumberHelpers.RoundAndFormat(ProjectDetailsView.dataContext.CalculationUnitData.SummerVd.SupplyFanStaticEfficiency, 0);
                 x = NumberHelpers.RoundAndFormat(ProjectDetailsView.dataContext.CalculationUnitData.SummerHed.BalancedEfficiency, 0);
             }
 
-            WriteText(dictNew["repIntPressureDropOfVentilationComponents"].ToString(), PA, formatValue1);
+            WriteText(dictNew["repIntPressureDropOfVentilationComponents"].ToString(), PA, ventComponentsPressureDrop);
             WriteText(dictNew["repIntPressureDropOfNonVentilationComponents"].ToString(), PA, NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).IntPressureDropNonVentilationComponents, 0));
-            WriteText(dictNew["repEffectiveElectricPowerInput"].ToString(), KW, formatValue2);
+            WriteText(dictNew["repEffectiveElectricPowerInput"].ToString(), KW, effectivePowerInput);
             WriteText(dictNew["EcoMaxIntLeakage"].ToString(), PERCENT, ((EuroData)ProjectDetailsView.dataContext.ReportData).MaxInternalLeakage.ToString());
             // Empty spacer row between the unit data and the requirements block.
             WriteText("", "", "", "", "");
             WriteText(dictNew["repCommissionRegulationEuNo1253EcodesignRequirements"].ToString(), "", "", "", "", boldFont: true);
             WriteText("", "", dictNew["repValue"].ToString(), "2018");
             // The threshold column shows the 2018 minimum that was filled in above for this same
-            // isBidirectional value.
-            if (isBidirectional) WriteText(dictNew["repTheFanEfficiency"] + ", ȠVu", PERCENT, Seff, "≥ " + winterYes);
-            else WriteText(dictNew["repTheThermalEfficiencyOfHRS"] + ", Ƞt_nrvu (EN308)", PERCENT, x, "≥ " + winterNo);
+            // isUnidirectional value.
+            if (isUnidirectional) WriteText(dictNew["repTheFanEfficiency"] + ", ȠVu", PERCENT, fanStaticEfficiency, "≥ " + minimumFanEfficiency);
+            else WriteText(dictNew["repTheThermalEfficiencyOfHRS"] + ", Ƞt_nrvu (EN308)", PERCENT, x, "≥ " + minimumHrsEfficiency);
 
-            WriteText(dictNew["repInternalSpecificFanPower"] + ", SFPint" + (isBidirectional ? "_limit" : ""), W_M3_S, Limit, "≤ " + Efficiency);
+            WriteText(dictNew["repInternalSpecificFanPower"] + ", SFPint" + (isUnidirectional ? "_limit" : ""), W_M3_S, sfpInt, "≤ " + sfpIntLimit);
             WriteText(dictNew["repTypeOfDriveVariableSpeed"].ToString(), "", dictNew["repInstalled"].ToString(), dictNew["repNecessary"].ToString());
-            if (!isBidirectional)
+            if (!isUnidirectional)
                 WriteText(dictNew["repThermalBypassFacility"].ToString(), "", dictNew["repExist"].ToString(), dictNew["repNecessary"].ToString());
             WriteText(dictNew["repWarningFilterIsClogged"].ToString(), "", dictNew["repExist"].ToString(), dictNew["repNecessary"].ToString());
             // The verdict comes from the complains flag of the same season branch as the values
