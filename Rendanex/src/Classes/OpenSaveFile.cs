@@ -30,7 +30,7 @@ namespace Rendanex.Classes
         /// <summary>
         /// Save writes the date with this pattern and Open parses with it, so the two stay in step.
         /// </summary>
-        const string dataTimeFormat = "yyyy.MM.dd HH:mm:ss";
+        const string dateTimeFormat = "yyyy.MM.dd HH:mm:ss";
         /// <summary>
         /// If the dialog is cancelled, nothing is loaded.
         /// </summary>
@@ -343,7 +343,7 @@ namespace Rendanex.Classes
                         // The date is read with the same fixed pattern Save writes, in invariant
                         // culture. A missing match, such as a file written with a different
                         // pattern, falls back to the current time.
-                        if (!DateTime.TryParseExact(data["Date"], dataTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date))
+                        if (!DateTime.TryParseExact(data["Date"], dateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date))
                         {
                             date = DateTime.Now;
                         }
@@ -457,7 +457,7 @@ namespace Rendanex.Classes
                 { "IsCheckedControllerC62", AhuListView.dataContext.IsCheckedControllerC62.ToString()},
                 { "OrderInquiryOfferNo", ProjectDetailsView.dataContext.OrderInquiryOfferNo.ToString() },
                 { "ReportLanguage", ProjectDetailsView.dataContext.ReportLanguage },
-                { "Date", ProjectDetailsView.dataContext.Date.ToString(dataTimeFormat, CultureInfo.InvariantCulture) },
+                { "Date", ProjectDetailsView.dataContext.Date.ToString(dateTimeFormat, CultureInfo.InvariantCulture) },
                 { "Number", ProjectDetailsView.dataContext.Number },
                 { "Customer", ProjectDetailsView.dataContext.Customer },
                 { "Project", ProjectDetailsView.dataContext.Project },
@@ -488,9 +488,9 @@ namespace Rendanex.Classes
                         //Add PDF file into archive.
                         archive.CreateEntryFromFile(Report.pdfFileName, Report.pdfFileName);
                         //Add json file into archive.
-                        var demoFile = archive.CreateEntry(JSON_FILE_NAME);
+                        var jsonEntry = archive.CreateEntry(JSON_FILE_NAME);
 
-                        using (var entryStream = demoFile.Open())
+                        using (var entryStream = jsonEntry.Open())
                         using (var streamWriter = new StreamWriter(entryStream))
                         {
                             streamWriter.Write(JsonConvert.SerializeObject(data));
