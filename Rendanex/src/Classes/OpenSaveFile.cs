@@ -81,35 +81,35 @@ namespace Rendanex.Classes
                         {
                             switch ((AhuType)Convert.ToInt16(data["AhuTypeValue"]))
                             {
-                                case (AhuType)1:
+                                case AhuType.Rotary:
                                     TypeSelectionView.dataContext.AhuTypeValueRego = true;
                                     TypeSelectionView.dataContext.AhuTypeValueRecu = false;
                                     TypeSelectionView.dataContext.AhuTypeValueOtk = false;
                                     TypeSelectionView.dataContext.AhuTypeValueCf = false;
                                     TypeSelectionView.dataContext.AhuTypeValueRhp = false;
                                     break;
-                                case (AhuType)2:
+                                case AhuType.Recuperator:
                                     TypeSelectionView.dataContext.AhuTypeValueRecu = true;
                                     TypeSelectionView.dataContext.AhuTypeValueRego = false;
                                     TypeSelectionView.dataContext.AhuTypeValueOtk = false;
                                     TypeSelectionView.dataContext.AhuTypeValueCf = false;
                                     TypeSelectionView.dataContext.AhuTypeValueRhp = false;
                                     break;
-                                case (AhuType)3:
+                                case AhuType.Supply:
                                     TypeSelectionView.dataContext.AhuTypeValueOtk = true;
                                     TypeSelectionView.dataContext.AhuTypeValueRego = false;
                                     TypeSelectionView.dataContext.AhuTypeValueRecu = false;
                                     TypeSelectionView.dataContext.AhuTypeValueCf = false;
                                     TypeSelectionView.dataContext.AhuTypeValueRhp = false;
                                     break;
-                                case (AhuType)4:
+                                case AhuType.Counterflow:
                                     TypeSelectionView.dataContext.AhuTypeValueCf = true;
                                     TypeSelectionView.dataContext.AhuTypeValueRego = false;
                                     TypeSelectionView.dataContext.AhuTypeValueRecu = false;
                                     TypeSelectionView.dataContext.AhuTypeValueOtk = false;
                                     TypeSelectionView.dataContext.AhuTypeValueRhp = false;
                                     break;
-                                case (AhuType)5:
+                                case AhuType.RHP:
                                     TypeSelectionView.dataContext.AhuTypeValueRhp = true;
                                     TypeSelectionView.dataContext.AhuTypeValueRego = false;
                                     TypeSelectionView.dataContext.AhuTypeValueRecu = false;
