@@ -404,7 +404,7 @@ namespace Rendanex.Classes
                 // Each row is (curve index, flow, pressure). Rows must come in five groups of
                 // five, in curve order, because the write loop reads exactly five points per
                 // curve.
-                int[,] numbers =
+                int[,] supplyCurvePoints =
                 {
                     {0,1400,300},
                     {0,1925, 274},
@@ -439,7 +439,7 @@ namespace Rendanex.Classes
 
                 // This table must keep the same row count and order as the one above, because both
                 // are read with the same index.
-                int[,] numbers2 =
+                int[,] exhaustCurvePoints =
                 {
                     {0,1400,301},
                     {0,1925, 277},
@@ -472,13 +472,13 @@ namespace Rendanex.Classes
                     {4,7000, 640}
                 };
 
-                for (int i = 0; i < numbers.GetLength(0); i++)
+                for (int i = 0; i < supplyCurvePoints.GetLength(0); i++)
                 {
-                    int row = numbers[i, 0];
-                    int x = numbers[i, 1];
-                    int y = numbers[i, 2];
-                    int x2 = numbers2[i, 1];
-                    int y2 = numbers2[i, 2];
+                    int row = supplyCurvePoints[i, 0];
+                    int x = supplyCurvePoints[i, 1];
+                    int y = supplyCurvePoints[i, 2];
+                    int x2 = exhaustCurvePoints[i, 1];
+                    int y2 = exhaustCurvePoints[i, 2];
 
                     DataPoint point = new DataPoint { X = x, Y = y };
                     DataPoint point2 = new DataPoint { X = x2, Y = y2 };
@@ -532,7 +532,7 @@ namespace Rendanex.Classes
             FlowPressData fp = new FlowPressData(0, 0, 0, 0, false);
             // Drops the first three characters of the supply voltage text and parses the rest as
             // an integer. Anything non-numeric throws.
-            int val = int.Parse(ahu.SelectUnitData.AhuGeneralData.SupplyVoltage.Remove(0, 3));
+            int supplyVoltage = int.Parse(ahu.SelectUnitData.AhuGeneralData.SupplyVoltage.Remove(0, 3));
             // Writes 25 points, five per curve, one per row. The unit is recalculated at each
             // point so the sound levels match that point.
             for (int n = 0; n < 5; n++)
@@ -555,7 +555,7 @@ namespace Rendanex.Classes
                     sl.SetCellValue(j, k++, supply[n][m].X / 3.6);
                     sl.SetCellValue(j, k++, supply[n][m].Y);
                     sl.SetCellValue(j, k++, n);
-                    sl.SetCellValue(j, k++, val);
+                    sl.SetCellValue(j, k++, supplyVoltage);
                     sl.SetCellValue(j, k++, supply[n][m].X / 3.6);
                     sl.SetCellValue(j, k++, supply[n][m].Y);
                     for (int i = 0; i < 8; i++)
@@ -573,7 +573,7 @@ namespace Rendanex.Classes
                     sl.SetCellValue(j, k++, exhaust[n][m].X / 3.6);
                     sl.SetCellValue(j, k++, exhaust[n][m].Y);
                     sl.SetCellValue(j, k++, n);
-                    sl.SetCellValue(j, k++, val);
+                    sl.SetCellValue(j, k++, supplyVoltage);
                     sl.SetCellValue(j, k++, exhaust[n][m].X / 3.6);
                     sl.SetCellValue(j, k++, exhaust[n][m].Y);
                     for (int i = 0; i < 8; i++)
@@ -612,10 +612,10 @@ namespace Rendanex.Classes
             double flow = Math.Floor(NumMethods.RootFinding(q0 => GetUnitPressure(q0,
                 _fanPerformance, _casingPd, _kFilter, _kRot, rotDiam, wheelsCount,
                 _kWater), 0.9 * _maxFlow, 1.1 * _maxFlow + 20));
-            bool bFlow = false;
+            bool flowClamped = false;
             if (flow > MaxFlow)
             {
-                bFlow = true;
+                flowClamped = true;
                 flow = MaxFlow;
             }
             // The start flow is never below 5.
@@ -653,7 +653,7 @@ namespace Rendanex.Classes
             }
             // When the end was clamped to MaxFlow, the end point is added only if its pressure is
             // positive. In that case the curve can hold four points and be rejected by the caller.
-            if (!bFlow)
+            if (!flowClamped)
             {
                 point.Add(new DataPoint((int)flow, 0));
             }
