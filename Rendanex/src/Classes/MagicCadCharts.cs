@@ -373,7 +373,7 @@ namespace Rendanex.Classes
                 // Every curve must hold exactly five points with no negative pressure. Otherwise
                 // the row is saved under a "BAD_" name and the method stops. That name differs
                 // from the one checked at the top, so a rerun computes the unit again.
-                for (int n = 0; n < 5; n++)
+                for (int n = 0; n < numPoints; n++)
                 {
                     if (supply[n].Count != 5 || exhaust[n].Count != 5)
                     {
@@ -535,7 +535,7 @@ namespace Rendanex.Classes
             int supplyVoltage = int.Parse(ahu.SelectUnitData.AhuGeneralData.SupplyVoltage.Remove(0, 3));
             // Writes 25 points, five per curve, one per row. The unit is recalculated at each
             // point so the sound levels match that point.
-            for (int n = 0; n < 5; n++)
+            for (int n = 0; n < numPoints; n++)
             {
                 for (int m = 0; m < 5; m++)
                 {
