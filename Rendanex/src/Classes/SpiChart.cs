@@ -136,19 +136,19 @@ namespace Rendanex.Classes
                 }
             }
 
-            bool b = true;
-            byte f = 1;
-            string name2 = name;
-            while (b)
+            bool exists = true;
+            byte counter = 1;
+            string candidateName = name;
+            while (exists)
             {
-                b = (Directory.GetFiles(Directory.GetCurrentDirectory(), name2).Length != 0);
-                if (b)
+                exists = (Directory.GetFiles(Directory.GetCurrentDirectory(), candidateName).Length != 0);
+                if (exists)
                 {
-                    name2 = name.Insert(name.IndexOf(".xlsx"), "_" + f.ToString());
-                    f++;
+                    candidateName = name.Insert(name.IndexOf(".xlsx"), "_" + counter.ToString());
+                    counter++;
                 }
             }
-            name = name2;
+            name = candidateName;
             sl.SaveAs(name);
             if (new FileInfo(name).Exists)
             {
@@ -221,17 +221,17 @@ namespace Rendanex.Classes
 
             int ii = 0;
             int jj = 1;
-            int orokiekis1;
+            int pasipriesinimas;
             string[,] resultArray = new string[(oroKiekioEnd / oroKiekioStep) + 1, ((pasipriesinimoEnd / pasipriesinimoStep) + 1)];
             resultForExcel = new double[(oroKiekioEnd / oroKiekioStep) + 2,(pasipriesinimoEnd / pasipriesinimoStep) + 2];
 
             rtx_result.Document.Blocks.Clear();
             rtx_result.AppendText("          ");
 
-            for (orokiekis1 = pasipriesinimoStart; orokiekis1 <= pasipriesinimoEnd; orokiekis1 = orokiekis1 + pasipriesinimoStep)
+            for (pasipriesinimas = pasipriesinimoStart; pasipriesinimas <= pasipriesinimoEnd; pasipriesinimas = pasipriesinimas + pasipriesinimoStep)
             {
-                rtx_result.AppendText(string.Format("{0:000}", orokiekis1) + ".  ");
-                resultForExcel[0, jj] = orokiekis1;
+                rtx_result.AppendText(string.Format("{0:000}", pasipriesinimas) + ".  ");
+                resultForExcel[0, jj] = pasipriesinimas;
                 jj = jj + 1;
             }
 
