@@ -63,7 +63,7 @@ namespace Rendanex.Classes
             // Index 0 holds the cold climate, 1 the average and 2 the warm, for Sec, Aec and Ahs
             // alike. Decimals use the invariant culture so the XML always contains a dot, e.g.
             // 1234.56 becomes "1234.6".
-            var secAvarage = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).Sec[1], 1, CultureInfo.InvariantCulture);
+            var secAverage = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).Sec[1], 1, CultureInfo.InvariantCulture);
             var secCold = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).Sec[0], 1, CultureInfo.InvariantCulture);
             var secWarm = NumberHelpers.RoundAndFormat(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).Sec[2], 1, CultureInfo.InvariantCulture);
             var energyClassAverage = GetSecEnergyClass(((RendanexSpecificData)ProjectDetailsView.dataContext.ReportData).Sec[1]);
@@ -178,7 +178,7 @@ namespace Rendanex.Classes
                 {
                     writer.WriteAttributeString("xsi", "type", default, "ns5:UnidirectionalVentilationUnit");
                 }
-                writer.WriteElementString("SEC_AVERAGE", secAvarage);
+                writer.WriteElementString("SEC_AVERAGE", secAverage);
                 writer.WriteElementString("SEC_COLD", secCold);
                 writer.WriteElementString("SEC_WARM", secWarm);
                 writer.WriteElementString("ENERGY_CLASS_AVERAGE", energyClassAverage);
@@ -245,7 +245,7 @@ namespace Rendanex.Classes
             // stays there after the zip is made.
             File.WriteAllText("registration-data.xml", XMLString.ToString());
 
-            Microsoft.Win32.SaveFileDialog openFolderDialog = new()
+            Microsoft.Win32.SaveFileDialog saveFileDialog = new()
             {
                 Filter = "ZIP file (*.zip)|*.zip",
                 RestoreDirectory = true,
@@ -254,14 +254,14 @@ namespace Rendanex.Classes
 
             try
             {
-                if (openFolderDialog.ShowDialog() == true)
+                if (saveFileDialog.ShowDialog() == true)
                 {
                     // FileMode.Create replaces an existing archive that has the same name.
-                    using var zipArchive = new FileStream(openFolderDialog.FileName, FileMode.Create);
+                    using var zipStream = new FileStream(saveFileDialog.FileName, FileMode.Create);
                     // leaveOpen is true, so the archive does not close the stream itself. Disposing
                     // the archive before the stream, through the reverse order of the using
                     // declarations, writes the zip directory before the file is closed.
-                    using var archive = new ZipArchive(zipArchive, ZipArchiveMode.Create, true);
+                    using var archive = new ZipArchive(zipStream, ZipArchiveMode.Create, true);
                     ZipFileExtensions.CreateEntryFromFile(archive, "registration-data.xml", "registration-data.xml");
                     foreach (string file in filePath)
                     {
