@@ -234,7 +234,7 @@ namespace Rendanex.Models
 			if (searchResult != null)
 			{
 				var AhuNames = JsonConvert.DeserializeObject<string[]>(searchResult[0]);
-				var AhuCodes = JsonConvert.DeserializeObject<string[]>(searchResult[1]);
+				var AhuData = JsonConvert.DeserializeObject<string[]>(searchResult[1]);
 
 				for (int i = 0; i < AhuNames.Length; i++)
 				{
@@ -246,7 +246,7 @@ namespace Rendanex.Models
 					{
 						// Names and codes are matched by index, so the two arrays must have the
 						// same length and order.
-						goodAhus.Add(new AhuDataFromSearch(AhuNames[i], AhuCodes[i], 0, false));
+						goodAhus.Add(new AhuDataFromSearch(AhuNames[i], AhuData[i], 0, false));
 					}
 				}
 			}
