@@ -8,39 +8,39 @@ namespace Rendanex.Helpers
 		/// Adds an option offset to a base per wave, e.g. wave 3 with option 2 gives 20 + 3 = 23;
 		/// unknown values add nothing.
 		/// </summary>
-		public static int GetRotorWave(int _rotorWave, int _rotorOptions)
+		public static int GetRotorWave(int rotorWave, int rotorOptions)
 		{
-			int _secretID = 0;
+			int rotorIndex = 0;
 
-			switch (_rotorWave)
+			switch (rotorWave)
 			{
 				case 0:
-					_secretID = 0;
+					rotorIndex = 0;
 					break;
 				case 1:
-					_secretID = 16;
+					rotorIndex = 16;
 					break;
 				case 2:
-					_secretID = 8;
+					rotorIndex = 8;
 					break;
 				case 3:
-					_secretID = 20;
+					rotorIndex = 20;
 					break;
 			}
 
-			switch (_rotorOptions)
+			switch (rotorOptions)
 			{
 				case 0:
 					break;
 				case 1:
-					_secretID += 2;
+					rotorIndex += 2;
 					break;
 				case 2:
-					_secretID += 3;
+					rotorIndex += 3;
 					break;
 			}
 
-			return _secretID;
+			return rotorIndex;
 		}
 	}
 }
