@@ -9,16 +9,16 @@ using System.Resources;
 
 namespace Rendanex.Helpers
 {
-    internal class LangaugeCollection
+    internal class LanguageCollectionFromDll
     {
-        public static ObservableCollection<string> GetLangaugeCollection()
+        public static ObservableCollection<string> GetLanguageCollection()
         {
             Assembly assembly=Assembly.LoadFrom("AKompakt.dll");
             var manager = assembly.GetManifestResourceNames();
             // Only the first manifest resource is read; it is assumed to hold the resource set
             // with the language entries.
             using var resourceSet =new ResourceSet(assembly.GetManifestResourceStream(manager[0]));
-            var langaugeCollection = new ObservableCollection<string>();
+            var languageCollection = new ObservableCollection<string>();
             foreach (DictionaryEntry key in resourceSet)
             {
                 if (key.Key.ToString().Contains("resources/languages/"))
@@ -27,11 +27,11 @@ namespace Rendanex.Helpers
                     // first '.' is the language, so "resources/languages/german.xaml" yields
                     // "German". Title-casing uses the invariant culture, so output doesn't vary
                     // with the user's locale.
-                    langaugeCollection.Add(CultureInfo.InvariantCulture.TextInfo.ToTitleCase((key.Key.ToString().Split('/'))[2].Split('.')[0]));
+                    languageCollection.Add(CultureInfo.InvariantCulture.TextInfo.ToTitleCase((key.Key.ToString().Split('/'))[2].Split('.')[0]));
                 }
             }
             // The list is sorted alphabetically before it is returned.
-            return  new ObservableCollection<string>(langaugeCollection.OrderBy(i => i));
+            return  new ObservableCollection<string>(languageCollection.OrderBy(i => i));
         }
     }
 }
