@@ -90,7 +90,7 @@ namespace Rendanex.Classes
         }
 
         /// <summary>Получить строковое описание тип жидкости</summary>
-        private static string GetFluidlType(int fluidType)
+        private static string GetFluidType(int fluidType)
         {
             switch (fluidType) 
             {
