@@ -72,9 +72,9 @@ namespace Rendanex.Classes
                     using var xmlReader = new System.Xml.XmlTextReader(System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/FenrarixLogoReport.xaml")).Stream);
                     var FenrarixLogo = System.Windows.Markup.XamlReader.Load(xmlReader) as ResourceDictionary;
                     DrawingImage DrawingImageFenrarixLogo = FenrarixLogo["FenrarixLogo"] as DrawingImage;
-                    ImageSource ImageSource = new DrawingImage(DrawingImageFenrarixLogo.Drawing);
+                    ImageSource ImageSourceFenrarixLogo = new DrawingImage(DrawingImageFenrarixLogo.Drawing);
 
-                    dc.DrawImage(ImageSource, new Rect(originalPage.Size.Width - 153 - LEFT_SIDE_EDGE, 55, 159, 32));
+                    dc.DrawImage(ImageSourceFenrarixLogo, new Rect(originalPage.Size.Width - 153 - LEFT_SIDE_EDGE, 55, 159, 32));
 
                     using var xmlReaderRendanex = new System.Xml.XmlTextReader(System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/RendanexIcon.xaml")).Stream);
                     var RendanexIcon = System.Windows.Markup.XamlReader.Load(xmlReaderRendanex) as ResourceDictionary;
