@@ -22,32 +22,32 @@ namespace Rendanex.Classes
         public static void Generate() {
             // Slashes in the unit code are turned into underscores so the code can be used as a
             // file name. The XML still carries the unmodified code as the model identifier.
-            string modelIdentifier = AhuListView.dataContext.SelectedAhu.AhuCode.Replace('/', '_');
+            string fileName = AhuListView.dataContext.SelectedAhu.AhuCode.Replace('/', '_');
             Random random = new();
             // The request and operation IDs share this one random number, so a request reads like
             // "reqID123" with "operID123". Two runs can draw the same number.
             int requestID = random.Next(1, 10000);
-            if (File.Exists(modelIdentifier + ".pdf"))
+            if (File.Exists(fileName + ".pdf"))
             {
                 try
                 {
-                    File.Delete(modelIdentifier + ".pdf");
+                    File.Delete(fileName + ".pdf");
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show($"Nepavyko ištrinti nereikalingo failo {modelIdentifier}.pdf, uždarykite failą ir pabandykite iš naujo.", "Klaida");
+                    MessageBox.Show($"Nepavyko ištrinti nereikalingo failo {fileName}.pdf, uždarykite failą ir pabandykite iš naujo.", "Klaida");
                 }
             }
-            // The report is written to "{modelIdentifier}.pdf" in the working directory and then
+            // The report is written to "{fileName}.pdf" in the working directory and then
             // moved into "docs". The move throws if the deletion above failed, because the old
             // file still exists.
             Report.GenerateReport(false, false);
-            File.Move(modelIdentifier + ".pdf", "docs/" + modelIdentifier + ".pdf");
+            File.Move(fileName + ".pdf", "docs/" + fileName + ".pdf");
 
             var reqID = $"reqID{requestID}";
             var operationType = "REGISTER_PRODUCT_MODEL";
             var operationID = $"operID{requestID}";
-            var modelIdentifieris = AhuListView.dataContext.SelectedAhu.AhuCode;
+            var modelIdentifier = AhuListView.dataContext.SelectedAhu.AhuCode;
             var tradeMarkReference = "Obrobex";
             var delegatedAct = "EU_1254_2014";
             var date = "2022-05-02+02:00";
@@ -58,7 +58,7 @@ namespace Rendanex.Classes
             string[] technicalPart = { "GENERAL_DESCRIPTION", "REFERENCES_TO_HARMONISED_STANDARDS", "SPECIFIC_PRECAUTIONS", "MESURED_TECHNICAL_PARAMETERS", "CALCULATIONS", "TESTING_CONDITIONS" };
             // Entry 4 is the report produced above. The other files are expected to be present in
             // "docs" already, because the zip step copies every name listed here.
-            string[] filePath = { "General description.pdf", "Reference to harmonised standards.pdf", "Specific precautions.pdf", "Measured technical parameters.pdf", $"{modelIdentifier}.pdf", "Testing conditions.pdf" };
+            string[] filePath = { "General description.pdf", "Reference to harmonised standards.pdf", "Specific precautions.pdf", "Measured technical parameters.pdf", $"{fileName}.pdf", "Testing conditions.pdf" };
             var contactReference = "Obrobex";
             // Index 0 holds the cold climate, 1 the average and 2 the warm, for Sec, Aec and Ahs
             // alike. Decimals use the invariant culture so the XML always contains a dot, e.g.
@@ -121,7 +121,7 @@ namespace Rendanex.Classes
                 writer.WriteAttributeString("OPERATION_ID", operationID);
 
                 writer.WriteStartElement("MODEL_VERSION");
-                writer.WriteElementString("MODEL_IDENTIFIER", modelIdentifieris);
+                writer.WriteElementString("MODEL_IDENTIFIER", modelIdentifier);
                 writer.WriteElementString("TRADEMARK_REFERENCE", tradeMarkReference);
                 writer.WriteElementString("DELEGATED_ACT", delegatedAct);
 
@@ -249,7 +249,7 @@ namespace Rendanex.Classes
             {
                 Filter = "ZIP file (*.zip)|*.zip",
                 RestoreDirectory = true,
-                FileName = modelIdentifier
+                FileName = fileName
             };
 
             try
@@ -275,7 +275,7 @@ namespace Rendanex.Classes
             {
                 // Runs even when the dialog is cancelled or the zip step throws, so the moved
                 // report never stays in "docs". This means the next run generates it again.
-                File.Delete("docs/" + modelIdentifier + ".pdf");
+                File.Delete("docs/" + fileName + ".pdf");
             }
         }
         /// <summary>
