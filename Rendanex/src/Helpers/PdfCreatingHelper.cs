@@ -32,20 +32,20 @@ namespace Rendanex.Helpers
 			// A byte counter wraps after 255, so with that many copies the loop can revisit names.
 			byte counter = 1;
 
-			var tempname = fileName;
+			var candidateName = fileName;
 			while (exists)
 			{
-				exists = Directory.GetFiles(Directory.GetCurrentDirectory(), tempname).Length != 0;
+				exists = Directory.GetFiles(Directory.GetCurrentDirectory(), candidateName).Length != 0;
 				if (exists)
 				{
 					// Suffixes before the extension, e.g. "A_B.pdf" becomes "A_B_1.pdf", then
 					// "A_B_2.pdf".
-					tempname = fileName.Insert(fileName.IndexOf(PDF_EXTENSION), "_" + counter);
+					candidateName = fileName.Insert(fileName.IndexOf(PDF_EXTENSION), "_" + counter);
 					counter++;
 				}
 			}
 
-			fileName = tempname;
+			fileName = candidateName;
 
 			MemoryStream xpsStream = new MemoryStream();
 
