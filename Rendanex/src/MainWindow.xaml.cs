@@ -80,15 +80,15 @@ namespace Rendanex
 
         private void ProgramUpdate()
         {
-            var test = (HttpWebRequest)WebRequest.Create("https://updates.example/Update/kompakt/Rendanex/Setup/rendanex_updater.xml");
+            var request = (HttpWebRequest)WebRequest.Create("https://updates.example/Update/kompakt/Rendanex/Setup/rendanex_updater.xml");
 
-            test.Proxy = WebRequest.DefaultWebProxy;
-            test.Credentials = CredentialCache.DefaultCredentials;
-            test.Proxy.Credentials = CredentialCache.DefaultCredentials;
+            request.Proxy = WebRequest.DefaultWebProxy;
+            request.Credentials = CredentialCache.DefaultCredentials;
+            request.Proxy.Credentials = CredentialCache.DefaultCredentials;
 
             try
             {
-                using var remoteVersionDoc = (HttpWebResponse)test.GetResponse();
+                using var remoteVersionDoc = (HttpWebResponse)request.GetResponse();
                 if (remoteVersionDoc.StatusCode == HttpStatusCode.OK)
                 {
                     string getString = new StreamReader(remoteVersionDoc.GetResponseStream()).ReadToEnd();
@@ -104,7 +104,7 @@ namespace Rendanex
                         recClient.Proxy = WebRequest.DefaultWebProxy;
                         recClient.Credentials = CredentialCache.DefaultCredentials;
                         recClient.Proxy.Credentials = CredentialCache.DefaultCredentials;
-                        recClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(clienDownloadFileCompleted);
+                        recClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(clientDownloadFileCompleted);
                         string urlas = "https://updates.example/Update/kompakt/Rendanex/Setup/Updater.exe";
                         string failo = AppDomain.CurrentDomain.BaseDirectory + ("Updater.exe");
                         recClient.DownloadFileAsync(new Uri(urlas), failo);
@@ -119,7 +119,7 @@ namespace Rendanex
             catch (Exception) { }
         }
 
-        private void clienDownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        private void clientDownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
             if (e.Error != null || e.Cancelled)
             {
@@ -176,11 +176,11 @@ namespace Rendanex
             string settingsFile = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), Rendanex.Properties.Settings.Default.ConfigIniFileName);
             if (File.Exists(settingsFile))
             {
-                var f = new IniFile(settingsFile);
-                string locale = f.IniReadValueString("Settings", "Language");
+                var iniFile = new IniFile(settingsFile);
+                string locale = iniFile.IniReadValueString("Settings", "Language");
                 if (!LanguageCollection.GetLanguageCollection().Contains(locale))
                 {
-                    f.IniWriteValue("Settings", "Language", "English");
+                    iniFile.IniWriteValue("Settings", "Language", "English");
                     locale = "English";
                 }
                 Rendanex.Properties.Settings.Default.Language = locale;
