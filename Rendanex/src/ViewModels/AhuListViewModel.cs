@@ -66,8 +66,8 @@ namespace Rendanex.ViewModels
                 goodAhusSmallList = value;
                 OnPropertyChanged(nameof(GoodAhusSmallList));
                 // Assigning the list recomputes the controller flags at once. A null list would
-                // fail inside FindSystemControlers, so assign an empty list to clear it.
-                FindSystemControlers();
+                // fail inside FindSystemControllers, so assign an empty list to clear it.
+                FindSystemControllers();
             }
         }
 
@@ -376,32 +376,32 @@ namespace Rendanex.ViewModels
         public void ControlAutomatics()
         {
             ControlAutomaticsC31 =
-                GoodAhusSmallList.Any(GoodAhusSmallList => GoodAhusSmallList.AhuCode.Contains("-C3"));
+                GoodAhusSmallList.Any(ahu => ahu.AhuCode.Contains("-C3"));
 
             ControlAutomaticsC41 =
-                GoodAhusSmallList.Any(GoodAhusSmallList => GoodAhusSmallList.AhuCode.Contains("-C4-"));
+                GoodAhusSmallList.Any(ahu => ahu.AhuCode.Contains("-C4-"));
 
             ControlAutomaticsC51 =
-                GoodAhusSmallList.Any(GoodAhusSmallList => GoodAhusSmallList.AhuCode.Contains("-C5"));
+                GoodAhusSmallList.Any(ahu => ahu.AhuCode.Contains("-C5"));
 
             ControlAutomaticsC61 =
-                GoodAhusSmallList.Any(GoodAhusSmallList => GoodAhusSmallList.AhuCode.Contains("-C6-"));
+                GoodAhusSmallList.Any(ahu => ahu.AhuCode.Contains("-C6-"));
             ControlAutomaticsC61 = ControlAutomaticsC61 |
-                                   GoodAhusSmallList.Any(GoodAhusSmallList =>
-                                       GoodAhusSmallList.AhuCode.Contains("-C6M-"));
+                                   GoodAhusSmallList.Any(ahu =>
+                                       ahu.AhuCode.Contains("-C6M-"));
 
             ControlAutomaticsC81 =
-                GoodAhusSmallList.Any(GoodAhusSmallList => GoodAhusSmallList.AhuCode.Contains("-C8-"));
+                GoodAhusSmallList.Any(ahu => ahu.AhuCode.Contains("-C8-"));
         }
 
         /// <summary>
         /// Автоматика AHU 
         /// </summary>
-        public void FindSystemControlers()
+        public void FindSystemControllers()
         {
             // Every flag is cleared first, so the flags reflect only the current list. An empty
             // list leaves them all false and hides the automatics through SystemList.
-            ReactivateControlAutomatics();
+            ResetSystemControllers();
 
             // Checks run in a fixed order and each unit sets the flags of its first matching token
             // only. -C8- units turn on the C6 flag, because there is no separate C8 flag.
@@ -496,7 +496,7 @@ namespace Rendanex.ViewModels
             }
         }
 
-        private void ReactivateControlAutomatics()
+        private void ResetSystemControllers()
         {
             SystemControllerC3 = false;
             SystemControllerC4 = false;
