@@ -511,12 +511,12 @@ namespace Rendanex.ViewModels
                 OnPropertyChanged();
             }
         }
-        private void AeroPlotRefresh(int seriesNo, char c, double value)
+        private void AeroPlotRefresh(int seriesNo, char xOrY, double value)
         {
             // Does nothing until the AHU list view has its view model. Otherwise it reloads the
             // given chart series on the given axis.
             if (AhuListView.dataContext is not AhuListViewModel ahuListDataContext) return;
-            ahuListDataContext.LoadAeroData(seriesNo, c, value);
+            ahuListDataContext.LoadAeroData(seriesNo, xOrY, value);
         }
         
         public event PropertyChangedEventHandler? PropertyChanged;

@@ -790,11 +790,11 @@ namespace Rendanex.ViewModels
                         // Splits the gap between the cursor pressure and the current pressure sum
                         // equally between the two pressure terms, so their sum follows the cursor.
                         // The cast truncates toward zero. With a sum of 300 Pa and the cursor at
-                        // 311 Pa, Dpdiff is 5 and the new sum is 310. An odd gap always leaves a 1
+                        // 311 Pa, pressureDiff is 5 and the new sum is 310. An odd gap always leaves a 1
                         // Pa shortfall, and a gap under 2 Pa moves nothing.
-                        int Dpdiff = (int)((y - (MainParametersView.dataContext.SummerSupplyPress + MainParametersView.dataContext.SummerOutdoorPress)) * 0.5);
-                        MainParametersView.dataContext.SummerSupplyPress += Dpdiff;
-                        MainParametersView.dataContext.SummerOutdoorPress += Dpdiff;
+                        int pressureDiff = (int)((y - (MainParametersView.dataContext.SummerSupplyPress + MainParametersView.dataContext.SummerOutdoorPress)) * 0.5);
+                        MainParametersView.dataContext.SummerSupplyPress += pressureDiff;
+                        MainParametersView.dataContext.SummerOutdoorPress += pressureDiff;
                     }
                     else if (seriesNo == 1) //EXHAUST FLOW
                     {
@@ -802,9 +802,9 @@ namespace Rendanex.ViewModels
 
                         // The same equal split as for supply, applied to the extract and exhaust
                         // pressures. The truncation to int behaves the same way.
-                        int Dpdiff = (int)((y - (MainParametersView.dataContext.SummerExtractPress + MainParametersView.dataContext.SummerExhaustPress)) * 0.5);
-                        MainParametersView.dataContext.SummerExtractPress += Dpdiff;
-                        MainParametersView.dataContext.SummerExhaustPress += Dpdiff;
+                        int pressureDiff = (int)((y - (MainParametersView.dataContext.SummerExtractPress + MainParametersView.dataContext.SummerExhaustPress)) * 0.5);
+                        MainParametersView.dataContext.SummerExtractPress += pressureDiff;
+                        MainParametersView.dataContext.SummerExhaustPress += pressureDiff;
                     }
                 }
                 else if (model == this.MeteoModel)
@@ -867,12 +867,12 @@ namespace Rendanex.ViewModels
             }
         }
 
-        internal void LoadAeroData(int seriesNo, char c, double value)
+        internal void LoadAeroData(int seriesNo, char xOrY, double value)
         {
             // 'x' moves the point horizontally (flow) and 'y' vertically (pressure). Any other
             // character changes only the redraw. Only Points[0] is changed, so the series must
             // already hold at least one point.
-            if (c == 'x')
+            if (xOrY == 'x')
             {
                 (this.AeroModel.Series[seriesNo] as ScatterSeries).Points[0] = new ScatterPoint(value, (this.AeroModel.Series[seriesNo] as ScatterSeries).Points[0].Y);
                 // The +1 keeps a value that falls exactly on a round step off the chart edge.
@@ -884,7 +884,7 @@ namespace Rendanex.ViewModels
                 // divided by 3600. For example, 1500 / 3600 ≈ 0.417.
                 this.AeroModel.Axes[1].Maximum = this.AeroModel.Axes[0].Maximum / 3600;
             }
-            else if (c == 'y')
+            else if (xOrY == 'y')
             {
                 (this.AeroModel.Series[seriesNo] as ScatterSeries).Points[0] = new ScatterPoint((this.AeroModel.Series[seriesNo] as ScatterSeries).Points[0].X, value);
                 // The pressure axis is sized from the larger of the two pressure sums and rounded
