@@ -38,13 +38,13 @@ namespace Rendanex.ViewModels
         /// </summary>
         private const int MAX_SUPPLY_EXHAUST_FLOW = 9000;
 
-        //additonal
+        //additional
         private AhuInspSide _ahuInspSide;
 
         //467 hex rotor
         private int _rotorWave;
         private int _rotorOptions;
-        private int counterflowOptions;
+        private int _counterflowOptions;
 
         //filters
         private int _supplyFilterClass;
@@ -445,10 +445,10 @@ namespace Rendanex.ViewModels
 
         public int CounterflowOptions
         {
-            get => counterflowOptions;
+            get => _counterflowOptions;
             set
             {
-                counterflowOptions = value;
+                _counterflowOptions = value;
                 OnPropertyChanged();
             }
         }
