@@ -138,7 +138,7 @@ namespace Rendanex.Views
             string exhaust = resources["MainExhaustAirVolume"].ToString() + " ";
             string inlet = resources["AccessoriesInlet"].ToString() + " ";
             string outlet = resources["AccessoriesOutlet"].ToString() + " ";
-            string valve = resources["MainDuctAirCooler"].ToString() + ": ";
+            string ductAirCooler = resources["MainDuctAirCooler"].ToString() + ": ";
 
             // The list is rebuilt from scratch each time, so repeated calls do not duplicate
             // lines.
@@ -180,10 +180,10 @@ namespace Rendanex.Views
             switch (AccessoriesView.dataContext.DuctAirCoolerType)
             {
                 case (int)AhuDuctCooler.Water:
-                    dataContext.AccessoriesList += valve + resources["TypeSelectWater"].ToString() + Environment.NewLine;
+                    dataContext.AccessoriesList += ductAirCooler + resources["TypeSelectWater"].ToString() + Environment.NewLine;
                     break;
                 case (int)AhuDuctCooler.RefrigerantBase:
-                    dataContext.AccessoriesList += valve + resources["HeaterCoolerEvaporationRefrigerant"].ToString() + Environment.NewLine;
+                    dataContext.AccessoriesList += ductAirCooler + resources["HeaterCoolerEvaporationRefrigerant"].ToString() + Environment.NewLine;
                     break;
             }
             // A duct heater line is listed only for a water heater with no changeover and neither
