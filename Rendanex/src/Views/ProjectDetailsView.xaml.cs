@@ -75,7 +75,7 @@ namespace Rendanex.Views
         {
             // Captured on the UI thread so the continuation, which runs on a pool thread, can
             // marshal the work back to it.
-            Dispatcher m_dispatcher = Dispatcher.CurrentDispatcher;
+            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
             await Task.Run(() =>
             {
                 // Set inside Task.Run so the busy flag is raised first; the one-second sleep
@@ -85,7 +85,7 @@ namespace Rendanex.Views
                 System.Threading.Thread.Sleep(1000);
             }).ContinueWith((_) =>
             {
-                m_dispatcher.Invoke(new Action(() =>
+                dispatcher.Invoke(new Action(() =>
                 {
                     // Runs on the UI thread through the captured dispatcher, with the busy flag
                     // cleared only after it finishes.
@@ -97,14 +97,14 @@ namespace Rendanex.Views
 
         private async void ReportOpen_Click(object sender, RoutedEventArgs e)
         {
-            Dispatcher m_dispatcher = Dispatcher.CurrentDispatcher;
+            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
             await Task.Run(() =>
             {
                 dataContext.IsSearching = true;
                 System.Threading.Thread.Sleep(1000);
             }).ContinueWith((_) =>
             {
-                m_dispatcher.Invoke(new Action(() =>
+                dispatcher.Invoke(new Action(() =>
                 {
                     // Same pattern as Ecodesign_Click: the report is generated on the UI thread
                     // after the busy indicator has had a second to appear.
@@ -167,7 +167,7 @@ namespace Rendanex.Views
 
         private async void Eprel_Click(object sender, RoutedEventArgs e)
         {
-            Dispatcher m_dispatcher = Dispatcher.CurrentDispatcher;
+            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
             await Task.Run(() =>
             {
                 // Unlike the other handlers there is no delay here, so the XML generation may
@@ -175,7 +175,7 @@ namespace Rendanex.Views
                 dataContext.IsSearching = true;
             }).ContinueWith((_) =>
             {
-                m_dispatcher.Invoke(new Action(() =>
+                dispatcher.Invoke(new Action(() =>
                 {
                     XmlGenerator.Generate();
                     dataContext.IsSearching = false;
@@ -185,14 +185,14 @@ namespace Rendanex.Views
 
         private async void EcodesignNRVU_Click(object sender, RoutedEventArgs e)
         {
-            Dispatcher m_dispatcher = Dispatcher.CurrentDispatcher;
+            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
             await Task.Run(() =>
             {
                 dataContext.IsSearching = true;
                 System.Threading.Thread.Sleep(1000);
             }).ContinueWith((_) =>
             {
-                m_dispatcher.Invoke(new Action(() =>
+                dispatcher.Invoke(new Action(() =>
                 {
                     new EcodesignNRVU(false, false, "");
                     dataContext.IsSearching = false;
@@ -208,7 +208,7 @@ namespace Rendanex.Views
             // Indices 0 to 4 are read below, so the model code needs at least five dash-separated
             // parts or an IndexOutOfRangeException is thrown.
             var UnitModelArr = dataContext.UnitModel.Split('-');
-            if(TypeSelectionView.dataContext.HeaterElectric && true)
+            if(TypeSelectionView.dataContext.HeaterElectric)
             {
                 // File names follow "3DM_Rendanex-<part1>-<part2>-<part3>-<heater>", where the
                 // heater letter is E or W; for example A-B-C-D-X with an electric heater gives
