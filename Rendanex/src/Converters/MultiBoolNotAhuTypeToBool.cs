@@ -21,11 +21,11 @@ namespace Rendanex.Converters
             currentAhuType = (AhuType)values[1];
             checkingAhuType = (AhuType)values[2];
 
-            bool aretAwareType = false;
+            bool matchesOptionalType = false;
             // An optional fourth type also counts as a match against the current type.
-            if (values.Length == 4) { aretAwareType = currentAhuType == (AhuType)values[3]; }
+            if (values.Length == 4) { matchesOptionalType = currentAhuType == (AhuType)values[3]; }
 
-            return (bool)values[0] && !(currentAhuType == checkingAhuType || aretAwareType);
+            return (bool)values[0] && !(currentAhuType == checkingAhuType || matchesOptionalType);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
