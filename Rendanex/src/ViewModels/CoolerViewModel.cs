@@ -17,9 +17,9 @@ namespace Rendanex.ViewModels
         private double _summerCondensationTemperature = 0;
         private double _summerEvaporationTemperature = 0;
         private double _winterCondensationTemperature = 0;
-        private double _wintersubCooling;
+        private double _winterSubCooling;
         private double _summerSuperheating;
-        private double _summersubCooling;
+        private double _summerSubCooling;
         private double _supplyAirTemperature = 0;
         private double _supplyAirTemperatureWinter = 0;
         private double _coolerCapacity = 0;
@@ -110,12 +110,12 @@ namespace Rendanex.ViewModels
                 }
             }
         }
-        public double WintersubCooling
-        { get { return _wintersubCooling; } set { _wintersubCooling = value; OnPropertyChanged(); } }
+        public double WinterSubCooling
+        { get { return _winterSubCooling; } set { _winterSubCooling = value; OnPropertyChanged(); } }
         public double SummerSuperheating
         { get { return _summerSuperheating; } set { _summerSuperheating = value; OnPropertyChanged(); } }
-        public double SummersubCooling
-        { get { return _summersubCooling; } set { _summersubCooling = value; OnPropertyChanged(); } }
+        public double SummerSubCooling
+        { get { return _summerSubCooling; } set { _summerSubCooling = value; OnPropertyChanged(); } }
         public double SupplyAirTemperature
         { 
             get { return _supplyAirTemperature; }
