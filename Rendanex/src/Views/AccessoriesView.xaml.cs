@@ -29,7 +29,7 @@ namespace Rendanex.Views
             }
             else
             {
-                if (dataContext.DuctAirCoolerType == 0)
+                if (dataContext.DuctAirCoolerType == (int)AhuDuctCooler.None)
                 {
                     MainWindow.dataContext.TabControlViewModel.HeaterVisible = true;
                     MainWindow.dataContext.TabControlViewModel.HeaterSelected = true;
