@@ -39,10 +39,10 @@ namespace Rendanex.ViewModels
             {
                 // A zero outlet temperature counts as unset and is replaced by 100, so only the
                 // 5..15 range applies until an outlet value exists.
-                double _tempWaterOutMinTemp = _summerWaterOutTemperature == 0 ? 100 : _summerWaterOutTemperature;
+                double waterOutTemperature = _summerWaterOutTemperature == 0 ? 100 : _summerWaterOutTemperature;
                 // Inlet must stay at least 3 degrees below the outlet. With outlet 12, the highest
                 // accepted inlet is 9.
-                if (value >= 5 && value <= 15 && value <= _tempWaterOutMinTemp - 3)
+                if (value >= 5 && value <= 15 && value <= waterOutTemperature - 3)
                 {
                     _summerWaterInTemperature = value; OnPropertyChanged();
                 }
@@ -70,9 +70,9 @@ namespace Rendanex.ViewModels
                 // A zero evaporation temperature counts as unset, so the lower bound drops to
                 // -100. Otherwise condensation must be at least 20, or evaporation + 5 when
                 // evaporation is above 15 (evaporation 18 gives a minimum of 23).
-                double _tempCondMin = (_summerEvaporationTemperature == 0 ? -100 :
+                double condensationMin = (_summerEvaporationTemperature == 0 ? -100 :
                     (_summerEvaporationTemperature <= 15 ? 20 : _summerEvaporationTemperature + 5));
-                if (value >= _tempCondMin && value <= 65)
+                if (value >= condensationMin && value <= 65)
                 {
                     _summerCondensationTemperature = value; OnPropertyChanged();
                 }
@@ -87,8 +87,8 @@ namespace Rendanex.ViewModels
                 // The new evaporation value is checked against the stored condensation
                 // temperature, so condensation has to be set first. With condensation still 0,
                 // every evaporation value is rejected.
-                double _tempCondMin = value <= 15 ? 20 : value + 5;
-                if (value >= -20 && value <= 20 && _summerCondensationTemperature >= _tempCondMin)
+                double condensationMin = value <= 15 ? 20 : value + 5;
+                if (value >= -20 && value <= 20 && _summerCondensationTemperature >= condensationMin)
                 {
                     _summerEvaporationTemperature = value; OnPropertyChanged();
                 }
@@ -102,9 +102,9 @@ namespace Rendanex.ViewModels
             {
                 // Winter condensation uses the same lower bound derived from the summer
                 // evaporation temperature.
-                double _tempCondMin = (_summerEvaporationTemperature == 0 ? -100 :
+                double condensationMin = (_summerEvaporationTemperature == 0 ? -100 :
                     (_summerEvaporationTemperature <= 15 ? 20 : _summerEvaporationTemperature + 5));
-                if (value >= _tempCondMin && value <= 65)
+                if (value >= condensationMin && value <= 65)
                 {
                     _winterCondensationTemperature = value; OnPropertyChanged();
                 }

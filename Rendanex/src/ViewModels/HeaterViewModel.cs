@@ -105,8 +105,8 @@ namespace Rendanex.ViewModels
             {
                 // A zero outlet temperature counts as unset and is replaced by 100, so only the
                 // 5..15 range limits the inlet.
-                double _tempWaterOutMinTemp = _summerWaterOutTemperature == 0 ? 100 : _summerWaterOutTemperature;
-                if (value >= 5 && value <= 15 && value <= _tempWaterOutMinTemp - 3) 
+                double waterOutTemperature = _summerWaterOutTemperature == 0 ? 100 : _summerWaterOutTemperature;
+                if (value >= 5 && value <= 15 && value <= waterOutTemperature - 3) 
                 {
                     _summerWaterInTemperature = value; OnPropertyChanged(); 
                 } 

@@ -82,22 +82,22 @@ namespace Rendanex.ViewModels
                 {
                     _winterOutdoorTemp = value;
                     OnPropertyChanged();
-                    string _dialogWarning = string.Empty;
+                    string dialogWarning = string.Empty;
                     // A later matching check overwrites the message, so only one warning is shown
                     // per change.
                     if (value < -20 && (TypeSelectionView.dataContext.AhuTypeValueCf || TypeSelectionView.dataContext.AhuTypeValueRecu)) 
-                        _dialogWarning = Application.Current.FindResource("outdoorTemperatureWarning20").ToString();
+                        dialogWarning = Application.Current.FindResource("outdoorTemperatureWarning20").ToString();
 
                     if (value < -30 && TypeSelectionView.dataContext.AhuTypeValueRego &&
                         !TypeSelectionView.dataContext.AhuTypeValueCf && !TypeSelectionView.dataContext.AhuTypeValueRecu)
-                        _dialogWarning = Application.Current.FindResource("outdoorTemperatureWarning30").ToString();
+                        dialogWarning = Application.Current.FindResource("outdoorTemperatureWarning30").ToString();
 
-                    if (_dialogWarning != string.Empty)
+                    if (dialogWarning != string.Empty)
                     {
-                        Dialog _dialog = new Dialog { Tag = _dialogWarning };
+                        Dialog dialog = new Dialog { Tag = dialogWarning };
                         // The dialog is skipped while the main data context has no parameters view
                         // model, so values loaded during startup do not open dialogs.
-                        if (MainWindow.dataContext.MainParametersViewModel != null) _dialog.ShowDialog();
+                        if (MainWindow.dataContext.MainParametersViewModel != null) dialog.ShowDialog();
                     }
                 }
                 else if (value < -40)
@@ -105,8 +105,8 @@ namespace Rendanex.ViewModels
                     // Clamps to -40 by recursion, which then runs the warning checks for -40 as
                     // well as showing this dialog.
                     WinterOutdoorTemp = -40;
-                    Dialog _dialog = new Dialog { Tag = Application.Current.FindResource("WrongOutdoorTemperatureWinterWarning").ToString() }; 
-                    if (MainWindow.dataContext.MainParametersViewModel != null) _dialog.ShowDialog();
+                    Dialog dialog = new Dialog { Tag = Application.Current.FindResource("WrongOutdoorTemperatureWinterWarning").ToString() }; 
+                    if (MainWindow.dataContext.MainParametersViewModel != null) dialog.ShowDialog();
                 }
             }
         }
